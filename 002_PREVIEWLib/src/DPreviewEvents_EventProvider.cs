@@ -275,7 +275,7 @@ namespace PREVIEWLib
 
         public void Dispose()
         {
-            Finalize();
+            UnadviseAll();
             System.GC.SuppressFinalize(this);
         }
     }

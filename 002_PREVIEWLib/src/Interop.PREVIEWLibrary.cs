@@ -292,6 +292,25 @@ namespace PREVIEWLib
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60030003)]
         void SlideShow();
+        /// <summary>
+        /// printable
+        /// </summary>
+        [DispId(2)]
+        int printable { [MethodImpl(MethodImplOptions.InternalCall)]
+        get; [MethodImpl(MethodImplOptions.InternalCall)]
+        set; }
+        /// <summary>
+        /// cxImage
+        /// </summary>
+        [DispId(3)]
+        int cxImage { [MethodImpl(MethodImplOptions.InternalCall)]
+        get; }
+        /// <summary>
+        /// cyImage
+        /// </summary>
+        [DispId(4)]
+        int cyImage { [MethodImpl(MethodImplOptions.InternalCall)]
+        get; }
     }
 
     /// <summary>
@@ -400,5 +419,29 @@ namespace PREVIEWLib
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60030003)]
         public virtual extern void SlideShow();
+        /// <summary>
+        /// printable
+        /// </summary>
+        [DispId(2)]
+        public virtual extern int printable { [MethodImpl(MethodImplOptions.InternalCall)]
+        get; [MethodImpl(MethodImplOptions.InternalCall)]
+        set; }
+        /// <summary>
+        /// cxImage
+        /// </summary>
+        [DispId(3)]
+        public virtual extern int cxImage { [MethodImpl(MethodImplOptions.InternalCall)]
+        get; }
+        /// <summary>
+        /// cyImage
+        /// </summary>
+        [DispId(4)]
+        public virtual extern int cyImage { [MethodImpl(MethodImplOptions.InternalCall)]
+        get; }
+        public virtual extern event DPreviewEvents_OnCloseEventHandler OnClose;
+        public virtual extern event DPreviewEvents_OnPreviewReadyEventHandler OnPreviewReady;
+        public virtual extern event DPreviewEvents_OnErrorEventHandler OnError;
+        public virtual extern event DPreviewEvents_OnBestFitPressEventHandler OnBestFitPress;
+        public virtual extern event DPreviewEvents_OnActualSizePressEventHandler OnActualSizePress;
     }
 }

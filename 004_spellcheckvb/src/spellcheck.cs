@@ -20,8 +20,9 @@ namespace spellcheckvb
             var swDict = new System.IO.StreamReader(cstRelativeDictPath);
             var txtDict = swDict.ReadToEnd();
             // Splitting on '\r' alone leaves the '\n' of each CRLF line ending at the start of
-            // every following entry; lookups strip that first character with Substring(1).
-            this.strDictArray = txtDict.Split('\r');
+            // every following entry; a '\n' is put before the first entry too, so that every
+            // entry starts with the character that lookups strip with Substring(1).
+            this.strDictArray = ("\n" + txtDict).Split('\r');
             swDict.Close();
         }
 
@@ -74,8 +75,8 @@ namespace spellcheckvb
                     string dictWord;
                     dictWord = dict[lngMiddle];
 
-                    // Drops the leading '\n' left by the split. The first entry has no '\n' before
-                    // it, so this also removes its first real letter.
+                    // Drops the leading '\n' that every entry, the first included, has after the
+                    // split.
                     dictWord = dictWord.Substring(1);
                     
                     string compareWordL = Microsoft.VisualBasic.Strings.LCase(dictWord);
