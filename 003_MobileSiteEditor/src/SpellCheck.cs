@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using mshtml;
-using LybraVb;
 using spellcheckvb;
 
 namespace MobileSiteEditor

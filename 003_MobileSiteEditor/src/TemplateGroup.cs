@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using LybraVb;
 
 namespace MobileSiteEditor
 {
@@ -56,7 +55,7 @@ namespace MobileSiteEditor
         public TemplateGroup(string groupName, string groupFolder, LayoutType type)
             : base()
         {
-            LayoutFolder = ctrlLayoutManager.LayoutFolder + "\\" + groupFolder;
+            LayoutFolder = Path.Combine(ctrlLayoutManager.LayoutFolder, groupFolder);
             m_cols = 1;
 
             InitializeComponent();

@@ -361,14 +361,14 @@ namespace MobileSiteEditor
 					{
 						if(Directory.Exists(SelectedNodePath))
 						{
-							if(!File.Exists(SelectedNodePath+@"\"+fileName))
+							if(!File.Exists(Path.Combine(SelectedNodePath,fileName)))
 							{
-								File.Copy(ctrlLayoutManager.LayoutFolder+@"\TextLayouts\templates\txt00.html",SelectedNodePath+@"\"+fileName,true);
+								File.Copy(Path.Combine(ctrlLayoutManager.LayoutFolder,"TextLayouts","templates","txt00.html"),Path.Combine(SelectedNodePath,fileName),true);
 
-								if(!Directory.Exists(SelectedNodePath+@"\info\"+Path.GetFileNameWithoutExtension(SelectedNodePath+@"\"+fileName)))
-									Directory.CreateDirectory(SelectedNodePath+@"\info\"+Path.GetFileNameWithoutExtension(SelectedNodePath+@"\"+fileName));
-								SetLayoutFile(SelectedNodePath+@"\info\"+Path.GetFileNameWithoutExtension(SelectedNodePath+@"\"+fileName),Path.GetFileNameWithoutExtension(fileName),"NOTEXT");
-								SetPageTitle(SelectedNodePath+@"\"+fileName,Global.NewPageTitle);
+								if(!Directory.Exists(Path.Combine(SelectedNodePath,"info",Path.GetFileNameWithoutExtension(fileName))))
+									Directory.CreateDirectory(Path.Combine(SelectedNodePath,"info",Path.GetFileNameWithoutExtension(fileName)));
+								SetLayoutFile(Path.Combine(SelectedNodePath,"info",Path.GetFileNameWithoutExtension(fileName)),Path.GetFileNameWithoutExtension(fileName),"NOTEXT");
+								SetPageTitle(Path.Combine(SelectedNodePath,fileName),Global.NewPageTitle);
 								CreateTree(ProjectPath,0,0);
 							}
 							else
@@ -415,7 +415,7 @@ namespace MobileSiteEditor
 		/// </summary>
 		public void SetLayoutFile(string tempPath,string tempTxtFileName,string tempLayout)
 		{
-			StreamWriter sw=File.CreateText(tempPath+@"\"+tempTxtFileName+".txt");
+			StreamWriter sw=File.CreateText(Path.Combine(tempPath,tempTxtFileName+".txt"));
 			sw.AutoFlush=true;
 			sw.WriteLine(tempLayout);
 			sw.WriteLine("NO");
@@ -450,11 +450,11 @@ namespace MobileSiteEditor
 			{
 				if(fileName!="")
 				{
-					if(Directory.Exists(SelectedNodePath+@"\"+fileName))
+					if(Directory.Exists(Path.Combine(SelectedNodePath,fileName)))
 						MsgBox.ShowWarning("Folder Already Exist");
 					else
 					{
-						Directory.CreateDirectory(SelectedNodePath+@"\"+fileName);
+						Directory.CreateDirectory(Path.Combine(SelectedNodePath,fileName));
 						CreateTree(ProjectPath,0,0);
 					}
 					fileName="";
@@ -544,7 +544,7 @@ namespace MobileSiteEditor
 										if(ext==".gif" || ext ==".jpg" || ext ==".jpeg" || ext ==".bmp")
 											fileNode.linkimage=(Image)imageList1.Images[10];
 										fileNode.Width=this.Width-(level*10)-10;
-										fileNode.Path=_path+@"\"+fileNode.linktext;
+										fileNode.Path=Path.Combine(_path,fileNode.linktext);
 										fileNode.Anchor=(AnchorStyles)(AnchorStyles.Left|AnchorStyles.Top|AnchorStyles.Right);
 										fileNode.Selected+=new flatnode.SelectHandler(this.SelectNode);
 										fileNode.ContextMenu=FileManagerMenu;
@@ -552,7 +552,7 @@ namespace MobileSiteEditor
 										// The lock icon comes from the page's info flag file. For
 										// paths with no flag file this is always the unlocked
 										// image.
-										if(CheckBlocked(_path+@"\"+fileNode.linktext))
+										if(CheckBlocked(Path.Combine(_path,fileNode.linktext)))
 											fileNode.BlockImage=(Image)fileNode.imageList2.Images[1];
 										else
 											fileNode.BlockImage=(Image)fileNode.imageList2.Images[0];
@@ -643,12 +643,12 @@ namespace MobileSiteEditor
 		/// Reads info\&lt;name&gt;\&lt;name&gt;.txt beside the page. Its second line is the block
 		/// flag, which is "YES" when blocked. A missing or unreadable file counts as not blocked.
 		/// </summary>
-		private bool CheckBlocked(string FilePath)
+		public bool CheckBlocked(string FilePath)
 		{
 			string blocked;
 			try
 			{
-				StreamReader sr=new StreamReader(Path.GetDirectoryName(FilePath)+@"\info\"+Path.GetFileNameWithoutExtension(FilePath)+@"\"+Path.GetFileNameWithoutExtension(FilePath)+".txt");
+				StreamReader sr=new StreamReader(Path.Combine(Path.GetDirectoryName(FilePath),"info",Path.GetFileNameWithoutExtension(FilePath),Path.GetFileNameWithoutExtension(FilePath)+".txt"));
 				sr.ReadLine();
 				blocked=sr.ReadLine();
 				sr.Close();
@@ -733,28 +733,28 @@ namespace MobileSiteEditor
 				path=Path.GetDirectoryName(SelectedNodePath);
 				if(newname!="")
 				{
-					if(!File.Exists(path+@"\"+newname))
+					if(!File.Exists(Path.Combine(path,newname)))
 					{
-						string oldfile=path+@"\info\"+Path.GetFileNameWithoutExtension(SelectedNodePath)+@"\"+Path.GetFileNameWithoutExtension(SelectedNodePath)+".txt";
-						string newfile=path+@"\info\"+Path.GetFileNameWithoutExtension(SelectedNodePath)+@"\"+Path.GetFileNameWithoutExtension(newname)+".txt";
+						string oldfile=Path.Combine(path,"info",Path.GetFileNameWithoutExtension(SelectedNodePath),Path.GetFileNameWithoutExtension(SelectedNodePath)+".txt");
+						string newfile=Path.Combine(path,"info",Path.GetFileNameWithoutExtension(SelectedNodePath),Path.GetFileNameWithoutExtension(newname)+".txt");
 
 						try
 						{
 							RenameDirectory(oldfile,newfile,true);
 							
-							File.Delete(Path.GetFullPath(path+@"\xhtml"+Path.GetFileName(SelectedNodePath)));
+							File.Delete(Path.GetFullPath(Path.Combine(path,"xhtml",Path.GetFileName(SelectedNodePath))));
 						}
 						catch(Exception ex)
 						{
 							MsgBox.ShowError(ex.Message);
 						}
-						oldfile=path+@"\info\"+Path.GetFileNameWithoutExtension(SelectedNodePath);
+						oldfile=Path.Combine(path,"info",Path.GetFileNameWithoutExtension(SelectedNodePath));
 						newfile=Path.GetFileNameWithoutExtension(newname);
 						try
 						{
 							RenameDirectory(oldfile,newfile,true);
 
-							fi.MoveTo(path+@"\"+newname);
+							fi.MoveTo(Path.Combine(path,newname));
 						}
 						catch(Exception ex)
 						{
@@ -793,11 +793,11 @@ namespace MobileSiteEditor
 						{
 							MsgBox.ShowError(ex.Message);
 						}
-						string path=Path.GetDirectoryName(SelectedNodePath)+@"\info\"+Path.GetFileNameWithoutExtension(SelectedNodePath);
+						string path=Path.Combine(Path.GetDirectoryName(SelectedNodePath),"info",Path.GetFileNameWithoutExtension(SelectedNodePath));
 						if(Directory.Exists(path))
 							Directory.Delete(path,true);
-						if(File.Exists(Path.GetFullPath(Path.GetDirectoryName(SelectedNodePath)+@"\xhtml\"+Path.GetFileName(SelectedNodePath))))
-							File.Delete(Path.GetFullPath(Path.GetDirectoryName(SelectedNodePath)+@"\xhtml\"+Path.GetFileName(SelectedNodePath)));
+						if(File.Exists(Path.GetFullPath(Path.Combine(Path.GetDirectoryName(SelectedNodePath),"xhtml",Path.GetFileName(SelectedNodePath)))))
+							File.Delete(Path.GetFullPath(Path.Combine(Path.GetDirectoryName(SelectedNodePath),"xhtml",Path.GetFileName(SelectedNodePath))));
 
 						// Errors while rebuilding the tree are swallowed, because the file has
 						// already been deleted.
@@ -822,8 +822,8 @@ namespace MobileSiteEditor
 		/// </summary>
 		private void RenameDirectory(string source,string destination,bool isFile)
 		{
-			if(!Directory.Exists(Path.GetFullPath(Path.GetPathRoot(ProjectPath)+@"\temp")))
-				Directory.CreateDirectory(Path.GetFullPath(Path.GetPathRoot(ProjectPath)+@"\temp"));
+			if(!Directory.Exists(Path.GetFullPath(Path.Combine(Path.GetPathRoot(ProjectPath),"temp"))))
+				Directory.CreateDirectory(Path.GetFullPath(Path.Combine(Path.GetPathRoot(ProjectPath),"temp")));
 			if(!Directory.Exists(source))
 			{
 				StreamReader sr=new StreamReader(source);
@@ -839,20 +839,20 @@ namespace MobileSiteEditor
 				{
 					// With isFile set, the renamed folder lands under the info folder beside the
 					// selected page. Otherwise it lands beside the selected folder.
-					Directory.Move(Path.GetFullPath(source),Path.GetFullPath(Path.GetPathRoot(ProjectPath)+@"\temp\"+Path.GetFileName(destination)));
-					Directory.Move(Path.GetFullPath(Path.GetPathRoot(ProjectPath)+@"\temp\"+destination),Path.GetFullPath(Path.GetDirectoryName(SelectedNodePath)+@"\info\"+destination));
+					Directory.Move(Path.GetFullPath(source),Path.GetFullPath(Path.Combine(Path.GetPathRoot(ProjectPath),"temp",Path.GetFileName(destination))));
+					Directory.Move(Path.GetFullPath(Path.Combine(Path.GetPathRoot(ProjectPath),"temp",destination)),Path.GetFullPath(Path.Combine(Path.GetDirectoryName(SelectedNodePath),"info",destination)));
 				}
 				else
 				{
-					Directory.Move(Path.GetFullPath(source),Path.GetFullPath(Path.GetPathRoot(ProjectPath)+@"\temp\"+Path.GetFileName(destination)));
-					Directory.Move(Path.GetFullPath(Path.GetPathRoot(ProjectPath)+@"\temp\"+destination),Path.GetFullPath(Path.GetDirectoryName(SelectedNodePath)+@"\"+destination));
+					Directory.Move(Path.GetFullPath(source),Path.GetFullPath(Path.Combine(Path.GetPathRoot(ProjectPath),"temp",Path.GetFileName(destination))));
+					Directory.Move(Path.GetFullPath(Path.Combine(Path.GetPathRoot(ProjectPath),"temp",destination)),Path.GetFullPath(Path.Combine(Path.GetDirectoryName(SelectedNodePath),destination)));
 				}
 				// Renaming the project root itself must also move ProjectPath and the selection to
 				// the new name.
 				if(ProjectPath==source)
 				{
-					ProjectPath=Path.GetDirectoryName(source)+@"\"+destination;
-					SelectedNodePath=Path.GetDirectoryName(source)+@"\"+destination;
+					ProjectPath=Path.Combine(Path.GetDirectoryName(source),destination);
+					SelectedNodePath=Path.Combine(Path.GetDirectoryName(source),destination);
 				}
 			}
 		}
@@ -863,7 +863,7 @@ namespace MobileSiteEditor
 			{
 				NewFolder nf=new NewFolder();
 				DialogResult dr=nf.ShowDialog();
-				if(Directory.Exists(Path.GetDirectoryName(SelectedNodePath)+@"\"+fileName))
+				if(Directory.Exists(Path.Combine(Path.GetDirectoryName(SelectedNodePath),fileName)))
 					MsgBox.ShowError("Folder Already Exists !");
 				else
 				{
@@ -927,7 +927,7 @@ namespace MobileSiteEditor
 			{
 				if(Path.GetExtension(SelectedNodePath).ToLower()==".html")
 				{
-					if(File.Exists(Path.GetDirectoryName(SelectedNodePath)+@"\xhtml\"+Path.GetFileName(SelectedNodePath)))
+					if(File.Exists(Path.Combine(Path.GetDirectoryName(SelectedNodePath),"xhtml",Path.GetFileName(SelectedNodePath))))
 					{
 						UploadDialogShow();
 					}
@@ -1040,16 +1040,16 @@ namespace MobileSiteEditor
 					NewFile nf=new NewFile();
 					nf.ShowDialog();
 					if(nf.DialogResult==DialogResult.OK && fileName!="")
-					if(File.Exists(path+@"\"+fileName))
+					if(File.Exists(Path.Combine(path,fileName)))
 						MsgBox.ShowWarning("File Already Exist !");
 					else
 					{
 						string newfilenamenoext=Path.GetFileNameWithoutExtension(fileName);
-						File.Copy(SelectedNodePath,path+@"\"+fileName);
-						if(File.Exists(path+@"\info\"+filenamenoext+@"\"+filenamenoext+".txt"))
+						File.Copy(SelectedNodePath,Path.Combine(path,fileName));
+						if(File.Exists(Path.Combine(path,"info",filenamenoext,filenamenoext+".txt")))
 						{
-							Directory.CreateDirectory(path+@"\info\"+newfilenamenoext);
-							File.Copy(path+@"\info\"+filenamenoext+@"\"+filenamenoext+".txt",path+@"\info\"+newfilenamenoext+@"\"+newfilenamenoext+".txt");
+							Directory.CreateDirectory(Path.Combine(path,"info",newfilenamenoext));
+							File.Copy(Path.Combine(path,"info",filenamenoext,filenamenoext+".txt"),Path.Combine(path,"info",newfilenamenoext,newfilenamenoext+".txt"));
 						}
 						RefreshTree();
 					}

@@ -3,14 +3,13 @@ using System.Drawing;
 using System.IO;
 using System.Resources;
 using System.Windows.Forms;
-using KmtrLib;
 
 namespace MobileSiteEditor
 {
 	public class ctrlLayoutManager : System.Windows.Forms.UserControl
 	{
 		private TemplateGroup tTemplates, iTemplates, mTemplates;
-		public   static  readonly string LayoutFolder = Application.StartupPath + "\\Layouts";
+		public   static  readonly string LayoutFolder = Path.Combine(Application.StartupPath, "Layouts");
 
 		public delegate void CloseHandler(object sender, System.EventArgs e);
 		public delegate void DoubleSelectedHandler(object sender, TemplateArgs Ta);
@@ -328,15 +327,15 @@ namespace MobileSiteEditor
 			switch (ta.Type() ){
 				case LayoutType.TEXT:	iTemplates.DeselectAll();
 										mTemplates.DeselectAll();
-										ItemPath = LayoutFolder + "\\TextLayouts\\";
+										ItemPath = Path.Combine(LayoutFolder, "TextLayouts") + Path.DirectorySeparatorChar;
 										break;
 				case LayoutType.IMAGE:	tTemplates.DeselectAll();
 										mTemplates.DeselectAll();
-										ItemPath = LayoutFolder + "\\ImageLayouts\\";
+										ItemPath = Path.Combine(LayoutFolder, "ImageLayouts") + Path.DirectorySeparatorChar;
 										break;
 				case LayoutType.MIX:	tTemplates.DeselectAll();
 										iTemplates.DeselectAll();
-										ItemPath = LayoutFolder + "\\TextnImageLayouts\\";
+										ItemPath = Path.Combine(LayoutFolder, "TextnImageLayouts") + Path.DirectorySeparatorChar;
 										break;
 			}
 		}
@@ -345,7 +344,7 @@ namespace MobileSiteEditor
 			bool ret = false;
 			// Every found template name is appended to one path, so with more than one selected
 			// the result is not a single file; only direct children of this control are checked.
-			SelectedItem = LayoutFolder + "\\TextLayouts\\";
+			SelectedItem = Path.Combine(LayoutFolder, "TextLayouts") + Path.DirectorySeparatorChar;
 			Template t = new Template();
 			for(int i = 0; i < this.Controls.Count;i++)
 				if (this.Controls[i].GetType()==t.GetType() ){
@@ -366,10 +365,10 @@ namespace MobileSiteEditor
 			string newFilePath = Path.GetDirectoryName(ctrlFileManager.SelectedNodePath);
 			// Layout info lives in an "info" folder beside the page, in a subfolder named after
 			// the page without its extension.
-			newFilePath += "\\info\\"+fileNameWOExt;	       
+			newFilePath = Path.Combine(newFilePath, "info", fileNameWOExt);	       
 			if(!Directory.Exists(newFilePath))
 				Directory.CreateDirectory(newFilePath);
-			newFilePath+= "\\";
+			newFilePath+= Path.DirectorySeparatorChar;
 
 			// A page that has no file yet has no content to lose, so the layout is written without
 			// asking.
@@ -424,7 +423,7 @@ namespace MobileSiteEditor
 			LayoutConst = "";
 			// Appends to whatever DeselectOthers last stored, so a layout must be selected first
 			// and each call builds on the previous value of ItemPath.
-			ItemPath += "templates\\";
+			ItemPath += "templates" + Path.DirectorySeparatorChar;
 			// The first five characters of the template file name are the layout key, so a name
 			// shorter than five characters throws here; "txt03.html" gives key "txt03" and path
 			// "...\templates\txt03.html".
@@ -510,9 +509,9 @@ namespace MobileSiteEditor
 						else 
 						{			
 							// A new page starts as a copy of the "txt00" text template.
-							File.Copy(LayoutFolder + "\\TextLayouts\\templates\\txt00.html",ctrlFileManager.SelectedNodePath+"\\"+ctrlFileManager.fileName,true);
-							if(!Directory.Exists(ctrlFileManager.SelectedNodePath+"\\info\\"+Path.GetFileNameWithoutExtension(ctrlFileManager.SelectedNodePath+"\\"+ctrlFileManager.fileName)))
-								Directory.CreateDirectory(ctrlFileManager.SelectedNodePath+"\\info\\"+Path.GetFileNameWithoutExtension(ctrlFileManager.SelectedNodePath+"\\"+ctrlFileManager.fileName));
+							File.Copy(Path.Combine(LayoutFolder, "TextLayouts", "templates", "txt00.html"),Path.Combine(ctrlFileManager.SelectedNodePath,ctrlFileManager.fileName),true);
+							if(!Directory.Exists(Path.Combine(ctrlFileManager.SelectedNodePath,"info",Path.GetFileNameWithoutExtension(ctrlFileManager.fileName))))
+								Directory.CreateDirectory(Path.Combine(ctrlFileManager.SelectedNodePath,"info",Path.GetFileNameWithoutExtension(ctrlFileManager.fileName)));
 							MobileSiteEditor.Global.app.AddPage();
 						}
 				else  MsgBox.ShowWarning("No Folder Selected !");

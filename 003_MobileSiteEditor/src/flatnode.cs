@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
-using SHDocVw;
 
 using mshtml;
 
@@ -400,11 +399,11 @@ namespace MobileSiteEditor
             // The lock record lives at <page folder>\info\<page name>\<page name>.txt, e.g.
             // C:\site\index.html gives C:\site\info\index\index.txt. It is built from the selected
             // path, not from this row's path.
-            BlockFileName = System.IO.Path.GetDirectoryName(ctrlFileManager.SelectedNodePath) + "\\info\\" + System.IO.Path.GetFileNameWithoutExtension(ctrlFileManager.SelectedNodePath) + "\\" + System.IO.Path.GetFileNameWithoutExtension(ctrlFileManager.SelectedNodePath) + ".txt";
+            BlockFileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(ctrlFileManager.SelectedNodePath), "info", System.IO.Path.GetFileNameWithoutExtension(ctrlFileManager.SelectedNodePath), System.IO.Path.GetFileNameWithoutExtension(ctrlFileManager.SelectedNodePath) + ".txt");
 
             // Nothing is written unless the info folder for the page already exists. The file
             // itself may be missing.
-            if (System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(ctrlFileManager.SelectedNodePath) + "\\info\\" + System.IO.Path.GetFileNameWithoutExtension(ctrlFileManager.SelectedNodePath)))
+            if (System.IO.Directory.Exists(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(ctrlFileManager.SelectedNodePath), "info", System.IO.Path.GetFileNameWithoutExtension(ctrlFileManager.SelectedNodePath))))
             {
                 if (System.IO.File.Exists(BlockFileName))
                 {

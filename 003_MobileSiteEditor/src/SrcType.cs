@@ -1,0 +1,11 @@
+namespace MobileSiteEditor
+{
+	/// <summary>
+	/// What the Ftp dialog uploads: the whole site or one file.
+	/// </summary>
+	public enum SrcType
+	{
+		PROJECT,
+		FILE
+	}
+}
