@@ -90,6 +90,7 @@ namespace mshtml
         internal HtmlAgilityPack.HtmlDocument Parse()
         {
             HtmlAgilityPack.HtmlDocument page = new HtmlAgilityPack.HtmlDocument();
+            page.OptionOutputOriginalCase = true;
             page.LoadHtml(view.Text);
             return page;
         }

@@ -12,7 +12,6 @@ namespace Tests
         [Fact]
         public void SignInWithoutIdOpensTheMainWindowWithItsPanels()
         {
-            Ui.Unexpected.Clear();
             bool panels = false;
             Ui.Run(() =>
             {
@@ -30,7 +29,6 @@ namespace Tests
             });
             Assert.True(panels);
             Assert.False(Global.WithTeldevoID);
-            Assert.Empty(Ui.Unexpected);
         }
     }
 }

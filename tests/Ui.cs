@@ -12,7 +12,7 @@ namespace Tests
     /// <summary>
     /// Runs test code on one UI thread and answers the windows it opens, the way a user would:
     /// a timer hands each open window to the answers queued for it, in order. Message boxes
-    /// nobody expected are noted in Unexpected and closed.
+    /// and dialogs nobody expected are noted in Unexpected and cancelled.
     /// </summary>
     public static class Ui
     {
@@ -39,10 +39,12 @@ namespace Tests
             thread.Start();
         }
 
-        /// <summary>Runs the action on the UI thread and waits for it.</summary>
+        /// <summary>Runs the action on the UI thread and waits for it; fails when a window
+        /// nobody expected opened meanwhile.</summary>
         public static void Run(Action action)
         {
             Exception error = null;
+            Unexpected.Clear();
             using (ManualResetEventSlim done = new ManualResetEventSlim())
             {
                 work.Add(() =>
@@ -55,6 +57,8 @@ namespace Tests
             }
             if (error != null)
                 throw new Exception(error.Message, error);
+            if (Unexpected.Count > 0)
+                throw new Exception("Unexpected windows: " + string.Join(" | ", Unexpected));
         }
 
         /// <summary>Queues the answer to the next open window of type T.</summary>
@@ -97,8 +101,10 @@ namespace Tests
             object target = Field(owner, name);
             if (target is Button)
                 ((Button)target).PerformClick();
-            else
+            else if (owner.GetType().GetMethod(name + "_Click", BindingFlags.Instance | BindingFlags.NonPublic) != null)
                 Call(owner, name + "_Click", target, EventArgs.Empty);
+            else
+                Call(owner, name + "_LinkClicked", target, null);
         }
 
         public static void Type(object owner, string textBox, string text)
@@ -132,9 +138,9 @@ namespace Tests
                     answer(f);
                     return;
                 }
-                if (IsMessageBox(f))
+                if (IsMessageBox(f) || f.Modal)
                 {
-                    Unexpected.Add(MessageText(f));
+                    Unexpected.Add(IsMessageBox(f) ? MessageText(f) : f.GetType().Name);
                     f.DialogResult = DialogResult.Cancel;
                     return;
                 }

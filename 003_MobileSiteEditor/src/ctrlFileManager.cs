@@ -548,11 +548,11 @@ namespace MobileSiteEditor
 										fileNode.Anchor=(AnchorStyles)(AnchorStyles.Left|AnchorStyles.Top|AnchorStyles.Right);
 										fileNode.Selected+=new flatnode.SelectHandler(this.SelectNode);
 										fileNode.ContextMenu=FileManagerMenu;
-										fileNode.Blocked=false;
+										fileNode.Blocked=CheckBlocked(Path.Combine(_path,fileNode.linktext));
 										// The lock icon comes from the page's info flag file. For
 										// paths with no flag file this is always the unlocked
 										// image.
-										if(CheckBlocked(Path.Combine(_path,fileNode.linktext)))
+										if(fileNode.Blocked)
 											fileNode.BlockImage=(Image)fileNode.imageList2.Images[1];
 										else
 											fileNode.BlockImage=(Image)fileNode.imageList2.Images[0];
@@ -603,6 +603,7 @@ namespace MobileSiteEditor
 				{
 					Global.app.url1.Address=SelectedNodePath;
 					Global.app.LoadTemplateFile();
+					SelectedNode.SetDesignMode(SelectedNode);
 					SelectedNode.ContextMenu=FileManagerMenu;
 				}
 				if(Directory.Exists(ta.Message()))

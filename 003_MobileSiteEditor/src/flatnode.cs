@@ -258,7 +258,7 @@ namespace MobileSiteEditor
             }
 
         }
-		private void SetDesignMode(flatnode temp)
+		public void SetDesignMode(flatnode temp)
 		{
 			// Folders leave the editor's design mode as it is. For a page, a locked page turns
 			// editing off.
