@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using MobileSiteEditor;
@@ -29,6 +30,75 @@ namespace Tests
             });
             Assert.True(panels);
             Assert.False(Global.WithTeldevoID);
+        }
+
+        [Fact]
+        public void OpenedPagesAreLoggedListedByTodayAndReopened()
+        {
+            string page = null;
+            Ui.Run(() =>
+            {
+                using (Site site = new Site())
+                {
+                    site.Select("index.html");
+                    page = site.App.url1.Address;
+                    site.App.Close();
+
+                    // The next start lists the page under Today; a click opens it.
+                    Global.app = new MainEditor();
+                    Global.app.Show();
+                    historynode today = Ui.Field<Panel>(Ui.Field(Global.app, "displayHistory"), "pnlContainer").Controls.OfType<historynode>().Single(n => n.LinkText == "Today");
+                    Ui.Call(today, "linkLabel1_LinkClicked", null, null);
+                    LinkLabel link = Ui.Field<Panel>(today, "panel1").Controls.OfType<LinkLabel>().Last(l => l.Text == page);
+                    Ui.Call(today, "lb_LinkClicked", link, null);
+                    Assert.Equal(page, Global.app.url1.Address);
+                    Assert.Contains("<TITLE>", Global.app.docEdit.documentElement.outerHTML);
+                    Global.app.Close();
+                }
+            });
+            string[] entry = File.ReadAllLines("history.txt").Last().Split('|');
+            Assert.Equal(page, entry[0]);
+            Assert.Equal(DateTime.Today, DateTime.Parse(entry[1]).Date);
+        }
+
+        [Fact]
+        public void HistoryDropsEntriesOlderThanTwoWeeks()
+        {
+            File.WriteAllText("history.txt", "old.html|" + DateTime.Now.AddDays(-15) + "\nrecent.html|" + DateTime.Now.AddDays(-13) + "\n");
+            Ui.Run(() =>
+            {
+                Global.app = new MainEditor();
+                Global.app.Show();
+                Global.app.Close();
+            });
+            Assert.Equal(new[] { "recent.html" }, File.ReadAllLines("history.txt").Select(l => l.Split('|')[0]));
+        }
+
+        [Fact]
+        public void SpellCheckSuggestsAndChangesTheWordInThePage()
+        {
+            Ui.Run(() =>
+            {
+                using (Site site = new Site())
+                {
+                    site.Select("index.html");
+                    site.App.docEdit.body.innerHTML = "<P>Helo world</P>";
+                    TextBox view = (TextBox)site.App.axWebBrowser1.Controls[0];
+                    view.Select(view.Text.IndexOf("Helo world"), 10);
+                    Ui.On<SpellCheck>(f =>
+                    {
+                        ListBox suggestions = Ui.Field<ListBox>(f, "lstSuggestions");
+                        Assert.Equal("Helo", Ui.Field<TextBox>(f, "txtText").SelectedText);
+                        Assert.Contains("hello", suggestions.Items.Cast<string>());
+                        suggestions.SelectedItem = "hello";
+                        Ui.Click(f, "btnChange");
+                        f.Close();
+                    });
+                    ToolBar bar = Ui.Field<ToolBar>(site.App, "toolBar1");
+                    Ui.Call(site.App, "toolBar1_ButtonClick", bar, new ToolBarButtonClickEventArgs(bar.Buttons[0]));
+                    Assert.Contains(">hello world<", site.App.docEdit.documentElement.outerHTML);
+                }
+            });
         }
     }
 }
