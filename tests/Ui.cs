@@ -18,6 +18,7 @@ namespace Tests
     {
         private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         private static readonly List<KeyValuePair<Func<Form, bool>, Action<Form>>> answers = new List<KeyValuePair<Func<Form, bool>, Action<Form>>>();
+        private static readonly List<Func<Form, bool>> running = new List<Func<Form, bool>>();
         public static readonly List<string> Unexpected = new List<string>();
         public static readonly List<string> Messages = new List<string>();
 
@@ -51,7 +52,7 @@ namespace Tests
                 {
                     try { action(); }
                     catch (Exception e) { error = e; }
-                    finally { answers.Clear(); done.Set(); }
+                    finally { answers.Clear(); running.Clear(); done.Set(); }
                 });
                 done.Wait();
             }
@@ -65,6 +66,12 @@ namespace Tests
         public static void On<T>(Action<T> answer) where T : Form
         {
             answers.Add(new KeyValuePair<Func<Form, bool>, Action<Form>>(f => f is T, f => answer((T)f)));
+        }
+
+        /// <summary>Lets windows of type T, which close by themselves, run unanswered.</summary>
+        public static void Let<T>() where T : Form
+        {
+            running.Add(f => f is T);
         }
 
         /// <summary>Queues the answer to the next message box, noting its text in Messages.</summary>
@@ -131,6 +138,8 @@ namespace Tests
             open.Reverse();
             foreach (Form f in open)
             {
+                if (running.Exists(r => r(f)))
+                    continue;
                 if (answers.Count > 0 && answers[0].Key(f))
                 {
                     Action<Form> answer = answers[0].Value;

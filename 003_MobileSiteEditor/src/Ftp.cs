@@ -266,11 +266,11 @@ namespace MobileSiteEditor
 				string[] dsArr = System.IO.Directory.GetDirectories(prjDir);
 				foreach(string ds in dsArr)
 				{
-					name = ds.Substring(ds.LastIndexOf('\\')+1);
+					name = ds.Substring(ds.LastIndexOf(Path.DirectorySeparatorChar)+1);
                     if (name != "info")
                         uploadProject(ftp, ds);
 				}
-				name = prjDir.Substring(prjDir.LastIndexOf('\\')+1);
+				name = prjDir.Substring(prjDir.LastIndexOf(Path.DirectorySeparatorChar)+1);
                 if (name == "xhtml")
                 {
                       string[] filesxml = System.IO.Directory.GetFiles(prjDir);
@@ -280,11 +280,11 @@ namespace MobileSiteEditor
                        // "\xhtml". Example: m_src C:\Sites\Demo, file
                        // C:\Sites\Demo\pages\xhtml\a.htm gives \Demo\pages, then \srv\pages when
                        // serverPath is "srv".
-                       string ftppath = fileName.Substring(m_src.LastIndexOf("\\"));
-                       ftppath = ftppath.Substring(0, ftppath.LastIndexOf("\\xhtml"));
+                       string ftppath = fileName.Substring(m_src.LastIndexOf(Path.DirectorySeparatorChar));
+                       ftppath = ftppath.Substring(0, ftppath.LastIndexOf(Path.DirectorySeparatorChar + "xhtml"));
                        if (Global.serverPath != "")
                            ftppath = Replace(ftppath, Global.serverPath);
-                       ftppath = "\\" + ftppath;
+                       ftppath = Path.DirectorySeparatorChar + ftppath;
 
                        // Pumps messages so the dialog repaints and Cancel can be clicked between
                        // synchronous transfers.
@@ -311,17 +311,17 @@ namespace MobileSiteEditor
                     foreach (string fileName in filesxml)
                     {
                         // Only the extension of this trimmed path is used.
-                        string path = fileName.Substring(ctrlFileManager.ProjectPath.LastIndexOf('\\') + 1);
+                        string path = fileName.Substring(ctrlFileManager.ProjectPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                         string ext = System.IO.Path.GetExtension(path).ToLower();
                         // This media list must match the one in GetUploadSize, or the progress
                         // total and the bytes sent disagree.
                         if (ext == ".jpg" || ext == ".gif" || ext == ".jpeg" || ext == ".png" || ext == ".bmp" || ext == ".mp3" || ext == ".mpeg" || ext == ".mpg" || ext == ".wmv" || ext == ".avi" || ext == ".rmi" || ext == ".wav" || ext == ".swf" || ext == ".mpeg4" || ext == ".3gp" || ext == ".m4a" || ext == ".m4v" || ext == ".mp4" || ext == ".mov")
                         {
-                            string ftppath = fileName.Substring(m_src.LastIndexOf("\\"));
-                            ftppath = ftppath.Substring(0, ftppath.LastIndexOf("\\"));
+                            string ftppath = fileName.Substring(m_src.LastIndexOf(Path.DirectorySeparatorChar));
+                            ftppath = ftppath.Substring(0, ftppath.LastIndexOf(Path.DirectorySeparatorChar));
                             if (Global.serverPath != "")
                                 ftppath = Replace(ftppath, Global.serverPath);
-                            ftppath = "\\" + ftppath;
+                            ftppath = Path.DirectorySeparatorChar + ftppath;
                             ftp.ChDir(ftppath);
 
                             Application.DoEvents();
@@ -356,20 +356,20 @@ namespace MobileSiteEditor
 			string prjDir = ctrlFileManager.ProjectPath;
 			// srcFile must lie under the project folder's parent, since the project path's last
 			// backslash is used as the cut point.
-			string ftppath = srcFile.Substring(prjDir.LastIndexOf("\\"));
+			string ftppath = srcFile.Substring(prjDir.LastIndexOf(Path.DirectorySeparatorChar));
 
 			if( Global.serverPath != "")
 				ftppath = Replace(ftppath, Global.serverPath);
            
 			string ext = System.IO.Path.GetExtension(srcFile).ToLower();
             if (ext == ".gif" || ext == ".jpg" || ext == ".jpeg" || ext == ".png" || ext == ".bmp" || ext == ".mp3" || ext == ".mpeg" || ext == ".mpg" || ext == ".wmv" || ext == ".avi" || ext == ".rmi" || ext == ".wav" || ext == ".swf" || ext == ".mpeg4" || ext == ".3gp" || ext == ".m4a" || ext == ".m4v" || ext == ".mp4" || ext == ".mov")
-                ftppath = ftppath.Substring(0, ftppath.LastIndexOf("\\"));
+                ftppath = ftppath.Substring(0, ftppath.LastIndexOf(Path.DirectorySeparatorChar));
             else
             {
                 if (Global.app.CheckBlockedUpload(srcFile))
                     return true;
-                ftppath = ftppath.Substring(0, ftppath.LastIndexOf("\\"));
-                srcFile = System.IO.Path.GetDirectoryName(srcFile) + "\\xhtml\\" + System.IO.Path.GetFileName(srcFile);
+                ftppath = ftppath.Substring(0, ftppath.LastIndexOf(Path.DirectorySeparatorChar));
+                srcFile = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(srcFile), "xhtml", System.IO.Path.GetFileName(srcFile));
             }
 			ftp.ChDir(ftppath);
 			try
@@ -403,12 +403,12 @@ namespace MobileSiteEditor
 			string[] dsArr = System.IO.Directory.GetDirectories(dir);
 			foreach (string ds in dsArr)
 			{
-				name = ds.Substring(ds.LastIndexOf('\\') + 1);
+				name = ds.Substring(ds.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                 if (name != "info")
                     GetUploadSize(ds);
 			}
 
-			name = dir.Substring(dir.LastIndexOf('\\') + 1);
+			name = dir.Substring(dir.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             if (name == "xhtml")
             {
 			    string[] filesxml = System.IO.Directory.GetFiles(dir);
@@ -426,7 +426,7 @@ namespace MobileSiteEditor
                 string[] filesxml = System.IO.Directory.GetFiles(dir);
                 foreach (string fileName in filesxml)
                 {
-                    string path = fileName.Substring(ctrlFileManager.ProjectPath.LastIndexOf('\\') + 1);
+                    string path = fileName.Substring(ctrlFileManager.ProjectPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                     string ext = System.IO.Path.GetExtension(path).ToLower();
                     if (ext == ".jpg" || ext == ".gif" || ext == ".jpeg" || ext == ".png" || ext == ".bmp" || ext == ".mp3" || ext == ".mpeg" || ext == ".mpg" || ext == ".wmv" || ext == ".avi" || ext == ".rmi" || ext == ".wav" || ext == ".3gp" || ext == ".swf" || ext == ".mpeg4" || ext == ".m4a" || ext == ".m4v" || ext == ".mp4" || ext == ".mov")
                     {
@@ -443,11 +443,11 @@ namespace MobileSiteEditor
         /// </summary>
         public  void GetRemoteDirSize(string dir, FTPClient ftp)
         {
-            FTPFile[] remoteFileList = ftp.DirDetails("\\www\\" + dir);
+            FTPFile[] remoteFileList = ftp.DirDetails(Path.DirectorySeparatorChar + "www" + Path.DirectorySeparatorChar + dir);
             foreach (FTPFile name in remoteFileList)
             {
                 if (name.Dir)
-                    GetRemoteDirSize("\\" + dir + "\\" + name.Name, ftp);
+                    GetRemoteDirSize(Path.DirectorySeparatorChar + dir + Path.DirectorySeparatorChar + name.Name, ftp);
                 else
                     RemoteDirSize = RemoteDirSize + name.Size;
             }
@@ -476,11 +476,13 @@ namespace MobileSiteEditor
                     Application.DoEvents();
 					createRemoteDirs(ftp, m_src);
 
-                    if (CreateBinAndFill(ftp, ctrlFileManager.ProjectPath + "\\bin"))
+                    if (CreateBinAndFill(ftp, Path.Combine(ctrlFileManager.ProjectPath, "bin")))
                     {
                         Application.DoEvents();
                         if (Global.IsTeldevoClient)
                         {
+                            RemoteDirSize = 0;
+                            GetRemoteDirSize("", ftp);
                             // Whole megabytes by integer division: 10,485,759 bytes gives 9 and is
                             // allowed; 10,485,760 gives 10 and is refused.
                             long size = RemoteDirSize / 1024 / 1024;
@@ -530,11 +532,11 @@ namespace MobileSiteEditor
         {
             // Example: prj C:\Sites\Demo\bin with m_src C:\Sites\Demo gives \Demo\bin, then \Demo;
             // a non-blank serverPath replaces it with \srv.
-            string remoteDir = prj.Remove(0, m_src.Substring(0, m_src.LastIndexOf("\\")).Length);
+            string remoteDir = prj.Remove(0, m_src.Substring(0, m_src.LastIndexOf(Path.DirectorySeparatorChar)).Length);
             
-            remoteDir = remoteDir.Substring(0, remoteDir.LastIndexOf("\\"));
+            remoteDir = remoteDir.Substring(0, remoteDir.LastIndexOf(Path.DirectorySeparatorChar));
             if (Global.serverPath.Trim() != "")
-                remoteDir = '\\' + Global.serverPath;
+                remoteDir = Path.DirectorySeparatorChar + Global.serverPath;
             try
             {
                 Application.DoEvents();
@@ -546,12 +548,12 @@ namespace MobileSiteEditor
             }
 
             string dir;
-            dir = prj.Substring(prj.LastIndexOf('\\') + 1);
+            dir = prj.Substring(prj.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             try
             {
                 // Failure is ignored so an existing folder does not stop the upload.
-                ftp.MkDir(remoteDir + "\\" + dir);
+                ftp.MkDir(Path.Combine(remoteDir, dir));
             }
             catch { }
 
@@ -559,8 +561,8 @@ namespace MobileSiteEditor
                 {
                     // Transfer errors are ignored, so the project upload goes on even without
                     // these files.
-                    ftp.Put(Path.GetFullPath( ctrlFileManager.ProjectPath + "\\info\\bin\\NewTest.dll"), remoteDir + "\\bin\\NewTest.dll");
-                    ftp.Put(Path.GetFullPath(ctrlFileManager.ProjectPath + "\\info\\bin\\NewTest.pdb"), remoteDir + "\\bin\\NewTest.pdb");
+                    ftp.Put(Path.GetFullPath(Path.Combine(ctrlFileManager.ProjectPath, "info", "bin", "NewTest.dll")), Path.Combine(remoteDir, "bin", "NewTest.dll"));
+                    ftp.Put(Path.GetFullPath(Path.Combine(ctrlFileManager.ProjectPath, "info", "bin", "NewTest.pdb")), Path.Combine(remoteDir, "bin", "NewTest.pdb"));
                 }
                 catch { }
 
@@ -576,18 +578,18 @@ namespace MobileSiteEditor
             string remoteDir;
 
             if (srcDir == m_src)
-                remoteDir = '\\' + Global.serverPath;
+                remoteDir = Path.DirectorySeparatorChar + Global.serverPath;
             else
             {
-                remoteDir = srcDir.Remove(0, m_src.Substring(0, m_src.LastIndexOf("\\")).Length);
+                remoteDir = srcDir.Remove(0, m_src.Substring(0, m_src.LastIndexOf(Path.DirectorySeparatorChar)).Length);
                 if (Global.serverPath != "")
                     remoteDir = Replace(remoteDir, Global.serverPath);
-                remoteDir = remoteDir.Substring(0, remoteDir.LastIndexOf("\\"));
+                remoteDir = remoteDir.Substring(0, remoteDir.LastIndexOf(Path.DirectorySeparatorChar));
             }
 
                 Application.DoEvents();
                 ftp.ChDir(remoteDir);
-			string dir = srcDir.Substring(srcDir.LastIndexOf('\\') + 1);
+			string dir = srcDir.Substring(srcDir.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
 			try
 			{
@@ -608,7 +610,7 @@ namespace MobileSiteEditor
 			string name;
 			foreach (string subDir in dirsArr)
 			{
-				name = subDir.Substring(subDir.LastIndexOf('\\') + 1);
+				name = subDir.Substring(subDir.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                 if (name != "info" && name != "xhtml")
                 {
                     createRemoteDirs(ftp, subDir);
@@ -622,14 +624,14 @@ namespace MobileSiteEditor
 		private string Replace(string old, string with)
 		{
 			string url = old;
-			string[] parts = url.Split(new char[] {'\\'});
+			string[] parts = url.Split(new char[] {Path.DirectorySeparatorChar});
 			parts[1] = with;
 			string path = "";
 			for(int i=0; i<parts.Length ;i++)
-				path += parts[i] + @"\";
+				path += parts[i] + Path.DirectorySeparatorChar;
 
 			// Drops the trailing backslash the loop adds.
-			return path.Substring(0 ,path.LastIndexOf("\\"));
+			return path.Substring(0 ,path.LastIndexOf(Path.DirectorySeparatorChar));
 		}
 
 		/// <summary>
@@ -639,10 +641,11 @@ namespace MobileSiteEditor
 		private bool createRemoteDir(FTPClient ftp, string srcDir)
 		{
             string prjDir = ctrlFileManager.ProjectPath;
-			string remoteDir = srcDir.Remove(0, prjDir.Substring(0, prjDir.LastIndexOf("\\")).Length); 
-			remoteDir = Replace(remoteDir, Global.serverPath);
+			string remoteDir = srcDir.Remove(0, prjDir.Substring(0, prjDir.LastIndexOf(Path.DirectorySeparatorChar)).Length); 
+			if (Global.serverPath != "")
+				remoteDir = Replace(remoteDir, Global.serverPath);
 			string dir = remoteDir;
-			string[] week = dir.Split(new char[]{'\\'});
+			string[] week = dir.Split(new char[]{Path.DirectorySeparatorChar});
 			for(int i = 0; i< week.Length ; i++)
 			{if (week[i] != "")
 			{
