@@ -21,6 +21,8 @@ namespace Tests
         {
             if (root == null)
             {
+                if (Listening())
+                    throw new InvalidOperationException("Another server listens on port 21: stop it before the tests.");
                 root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ftp-" + Guid.NewGuid().ToString("N"))).FullName;
                 // The server runs until its standard input closes, that is until this process ends.
                 server = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-c \"import sys, threading; from pyftpdlib.__main__ import main; "

@@ -80,6 +80,19 @@ namespace Tests
             answers.Add(new KeyValuePair<Func<Form, bool>, Action<Form>>(IsMessageBox, f => { Messages.Add(MessageText(f)); f.DialogResult = result; }));
         }
 
+        /// <summary>Pumps the UI thread's messages until the condition holds (10 s at most).</summary>
+        public static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            if (!condition())
+                throw new TimeoutException();
+        }
+
         public static object Field(object owner, string name)
         {
             return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);

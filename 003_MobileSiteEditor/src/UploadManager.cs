@@ -81,9 +81,9 @@ namespace MobileSiteEditor
             // The local pane starts in the user's My Documents folder. The path text is set
             // separately and must match the listed folder, because uploads and local deletes build
             // paths from it.
-            FillLocalListView(Environment.GetEnvironmentVariable("USERPROFILE") + @"\My Documents");
+            FillLocalListView(Path.Combine(Environment.GetEnvironmentVariable("USERPROFILE"), "My Documents"));
 
-            textLocalPath.Text = Environment.GetEnvironmentVariable("USERPROFILE") + @"\My Documents";
+            textLocalPath.Text = Path.Combine(Environment.GetEnvironmentVariable("USERPROFILE"), "My Documents");
         }
 
         /// <summary>
@@ -760,6 +760,8 @@ namespace MobileSiteEditor
             item = new ListViewItem(new string[] {"..", ""}, 0);
             item.Tag = path;
             listViewLocal.Items.Add(item);
+            // Downloads are saved into the current directory, so it follows the listed folder.
+            Environment.CurrentDirectory = path;
 
             foreach(string dir in Directory.GetDirectories(path))
             {
@@ -868,8 +870,8 @@ namespace MobileSiteEditor
                 // file. The upload path is built from textLocalPath plus the item text, not from
                 // the Tag. For example, "C:\Site" and "a.htm" give "C:\Site\a.htm".
                 if (o == null) //type is file
-                    ftpSession.CurrentDirectory.BeginPutFile(textLocalPath.Text + @"\" + 
-                        listViewLocal.SelectedItems[0].Text, new KCommon.Net.FTP.FtpFileEventHandler(Callback));
+                    ftpSession.CurrentDirectory.BeginPutFile(Path.Combine(textLocalPath.Text, 
+                        listViewLocal.SelectedItems[0].Text), new KCommon.Net.FTP.FtpFileEventHandler(Callback));
             }
             catch (Exception ex)
             {
@@ -1017,8 +1019,8 @@ namespace MobileSiteEditor
                 // remote list uploads whatever is selected in the local list, not the dragged
                 // text.
                 if (o == null) //type is file
-                    ftpSession.CurrentDirectory.BeginPutFile(textLocalPath.Text + @"\" + 
-                        listViewLocal.SelectedItems[0].Text, new KCommon.Net.FTP.FtpFileEventHandler(Callback));
+                    ftpSession.CurrentDirectory.BeginPutFile(Path.Combine(textLocalPath.Text, 
+                        listViewLocal.SelectedItems[0].Text), new KCommon.Net.FTP.FtpFileEventHandler(Callback));
             }
             catch (Exception ex)
             {
@@ -1181,8 +1183,8 @@ namespace MobileSiteEditor
         {
             // A single click on a folder row navigates into it at once. Any other row arms the
             // local drag flag instead.
-            if (Directory.Exists(textLocalPath.Text + @"\" +
-                        listViewLocal.SelectedItems[0].Text))
+            if (Directory.Exists(Path.Combine(textLocalPath.Text,
+                        listViewLocal.SelectedItems[0].Text)))
                 listViewLocal_DoubleClick(sender, e);
             else
                 lv1_mdown = true;
@@ -1206,11 +1208,11 @@ namespace MobileSiteEditor
             {
                 // Folders are never deleted here; only files in the current local folder are
                 // removed.
-                if (Directory.Exists(textLocalPath.Text + @"\" +
-                            listViewLocal.SelectedItems[0].Text)) return;
+                if (Directory.Exists(Path.Combine(textLocalPath.Text,
+                            listViewLocal.SelectedItems[0].Text))) return;
 
-                File.Delete(textLocalPath.Text + @"\" +
-                            listViewLocal.SelectedItems[0].Text);
+                File.Delete(Path.Combine(textLocalPath.Text,
+                            listViewLocal.SelectedItems[0].Text));
 
                 FillLocalListView(textLocalPath.Text);
             }
