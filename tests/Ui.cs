@@ -29,9 +29,6 @@ namespace Tests
             typeof(MobileSiteEditor.ctrlLayoutManager).GetField("LayoutFolder").SetValue(null, System.IO.Path.Combine(Environment.CurrentDirectory, "Layouts"));
             Thread thread = new Thread(() =>
             {
-                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-                timer.Tick += (s, e) => Answer();
-                timer.Start();
                 foreach (Action action in work.GetConsumingEnumerable())
                     action();
             });
@@ -50,9 +47,15 @@ namespace Tests
             {
                 work.Add(() =>
                 {
+                    // A message loop that ended (a program's start) leaves a dead context and
+                    // stopped timers behind, so each run gets its own.
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+                    timer.Tick += (s, e) => Answer();
+                    timer.Start();
                     try { action(); }
                     catch (Exception e) { error = e; }
-                    finally { answers.Clear(); running.Clear(); done.Set(); }
+                    finally { timer.Dispose(); answers.Clear(); running.Clear(); done.Set(); }
                 });
                 done.Wait();
             }
@@ -157,7 +160,8 @@ namespace Tests
                 {
                     Action<Form> answer = answers[0].Value;
                     answers.RemoveAt(0);
-                    answer(f);
+                    // Run after this tick, so that a window the answer opens is answered in turn.
+                    f.BeginInvoke(answer, f);
                     return;
                 }
                 if (IsMessageBox(f) || f.Modal)

@@ -29,7 +29,7 @@ namespace Tests
         {
             UploadManager form = new UploadManager();
             form.Show();
-            Ui.Type(form, "textUser", FtpServer.User);
+            Ui.Type(form, "textUser", Services.User);
             Ui.Type(form, "textPass", password);
             Ui.Click(form, "Connect");
             return form;
@@ -59,12 +59,12 @@ namespace Tests
         [Fact]
         public void ConnectsListsAndShowsTheTrace()
         {
-            string root = FtpServer.Root();
+            string root = Services.FtpRoot();
             Directory.CreateDirectory(Path.Combine(root, "site"));
             File.WriteAllText(Path.Combine(root, "a.txt"), "a");
             Ui.Run(() =>
             {
-                UploadManager form = Connect(FtpServer.Password);
+                UploadManager form = Connect(Services.Password);
                 Assert.Equal(new[] { "..", "site", "a.txt" }, Names(form, "listViewRemote"));
                 Assert.False(Ui.Field<GroupBox>(form, "groupBoxConnect").Visible);
                 Assert.Contains(Ui.Field<ListBox>(form, "listFTPTrace").Items.Cast<string>(), l => l.StartsWith("230"));
@@ -82,7 +82,7 @@ namespace Tests
         [Fact]
         public void WrongPasswordShowsTheServersAnswerAndKeepsTheLogin()
         {
-            FtpServer.Root();
+            Services.FtpRoot();
             Ui.Run(() =>
             {
                 Ui.OnMessage(DialogResult.OK);
@@ -97,12 +97,12 @@ namespace Tests
         [Fact]
         public void UploadsDownloadsRenamesAndDeletes()
         {
-            string root = FtpServer.Root();
+            string root = Services.FtpRoot();
             File.WriteAllText(Path.Combine(documents, "page.html"), "<p>page</p>");
             File.WriteAllText(Path.Combine(root, "remote.txt"), "remote");
             Ui.Run(() =>
             {
-                UploadManager form = Connect(FtpServer.Password);
+                UploadManager form = Connect(Services.Password);
 
                 Row(form, "listViewLocal", "page.html");
                 Transfer(form, "Upload");

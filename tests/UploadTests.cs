@@ -14,8 +14,8 @@ namespace Tests
             {
                 Ui.Type(f, "txtServer", ip ? "127.0.0.1" : "localhost");
                 Ui.Field<CheckBox>(f, "chkIP").Checked = ip;
-                Ui.Type(f, "txtUser", FtpServer.User);
-                Ui.Type(f, "txtPass", FtpServer.Password);
+                Ui.Type(f, "txtUser", Services.User);
+                Ui.Type(f, "txtPass", Services.Password);
                 Ui.Type(f, "txtPath", path);
                 Ui.Click(f, "btnOK");
             });
@@ -31,7 +31,7 @@ namespace Tests
         [Fact]
         public void PageUploadSendsTheXhtmlCopyToTheSiteFolder()
         {
-            string root = FtpServer.Root();
+            string root = Services.FtpRoot();
             Ui.Run(() =>
             {
                 using (Site site = new Site())
@@ -54,7 +54,7 @@ namespace Tests
         [Fact]
         public void SiteUploadSendsPagesMediaAndAssemblyButNotLockedPages()
         {
-            string root = FtpServer.Root();
+            string root = Services.FtpRoot();
             Directory.CreateDirectory(Path.Combine(root, "srv"));
             Ui.Run(() =>
             {
@@ -91,7 +91,7 @@ namespace Tests
         [Fact]
         public void ClientSiteUploadIsRefusedWhenItsSpaceIsFull()
         {
-            string root = FtpServer.Root();
+            string root = Services.FtpRoot();
             Directory.CreateDirectory(Path.Combine(root, "www", "old"));
             using (FileStream full = File.Create(Path.Combine(root, "www", "old", "big.bin")))
                 full.SetLength(10 * 1024 * 1024);

@@ -5,7 +5,8 @@ using System.Windows.Forms;
 namespace MobileSiteEditor
 {
 	/// <summary>
-	/// The login window. Sign In gives DialogResult.OK and stores the login info that
+	/// The login window. Sign In with an ID asks the directory service whether the ID and
+	/// password exist. Sign In gives DialogResult.OK and stores the login info that
 	/// Global.ReadLoginInfo reads at the next start; Cancel gives DialogResult.Cancel.
 	/// </summary>
 	public class Authentication : GDIform
@@ -133,6 +134,31 @@ namespace MobileSiteEditor
 
 		private void btnSignIn_Click(object sender, System.EventArgs e)
 		{
+			// With an ID, the directory service checks the user name and password first.
+			if (!chkWithoutID.Checked)
+			{
+				if (txtUser.Text.Trim() == "")
+				{
+					MsgBox.ShowWarning("Please Enter the User Name");
+					return;
+				}
+				try
+				{
+					if (new TeldevoWebServices.WJLoadDirectory().CheckIDExist(txtUser.Text, txtPass.Text) != "true")
+					{
+						MsgBox.ShowError("Invalid User Name or Password");
+						return;
+					}
+				}
+				catch (Exception ex)
+				{
+					MsgBox.ShowError(ex.Message);
+					return;
+				}
+				Global.TeldevoUser = txtUser.Text;
+				Global.TeldevoPass = txtPass.Text;
+			}
+			Global.IsTeldevoClient = !chkWithoutID.Checked;
 			Global.WithTeldevoID = !chkWithoutID.Checked;
 			ModifyRegistry reg = new ModifyRegistry();
 			reg.Write("UserName", txtUser.Text);

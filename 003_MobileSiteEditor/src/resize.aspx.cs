@@ -27,7 +27,7 @@ public class resize : System.Web.UI.Page
 		string strApp=System.AppDomain.CurrentDomain.BaseDirectory;
 		strApp=System.IO.Path.GetDirectoryName(strApp);
 		//this is temp solution to for preview
-		strApp=strApp.Substring(strApp.LastIndexOf ('\\')+1);
+		strApp=strApp.Substring(strApp.LastIndexOf (System.IO.Path.DirectorySeparatorChar)+1);
 		strPath =Server.MapPath("/"+strApp+"/");
 		FileName=strPath+Request.QueryString["FileName"];
 		 
@@ -37,7 +37,7 @@ public class resize : System.Web.UI.Page
 		}
 		catch 
 		{ 
-		    img = System.Drawing.Image.FromFile("Images/mobile.jpg"); 
+		    img = System.Drawing.Image.FromFile(Server.MapPath("Images/mobile.jpg")); 
 		}   
 	
 		

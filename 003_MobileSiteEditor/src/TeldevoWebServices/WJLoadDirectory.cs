@@ -15,7 +15,14 @@ namespace MobileSiteEditor.TeldevoWebServices {
     public class WJLoadDirectory : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         public WJLoadDirectory() {
-            this.Url = "http://203.0.113.10/TeldevoDirectory/Services/WJLoadDirectory.asmx";
+            // The program's .config names the service (appSettings key of this class's full name).
+            string urlSetting = System.Configuration.ConfigurationManager.AppSettings["MobileSiteEditor.TeldevoWebServices.WJLoadDirectory"];
+            if ((urlSetting != null)) {
+                this.Url = urlSetting;
+            }
+            else {
+                this.Url = "http://203.0.113.10/TeldevoDirectory/Services/WJLoadDirectory.asmx";
+            }
         }
 
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://directory.example//TeldevoDirectory/LoadDirectory", RequestNamespace="http://directory.example//TeldevoDirectory/", ResponseNamespace="http://directory.example//TeldevoDirectory/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
