@@ -189,6 +189,7 @@ namespace Tests
                     doc.Load(new XmlTextReader(new StringReader(xhtml)) { DtdProcessing = DtdProcessing.Ignore });
                     Assert.Equal("http://www.w3.org/1999/xhtml", doc.DocumentElement.NamespaceURI);
                     Assert.Contains("Hello & welcome", doc.DocumentElement.InnerText);
+                    Assert.Equal("", doc.GetElementsByTagName("title")[0].InnerText.Trim());
                     Assert.Contains("Hello", ((AxSHDocVw.AxWebBrowser)site.App.axWebBrowser2).Controls[0].Text);
                 }
             });

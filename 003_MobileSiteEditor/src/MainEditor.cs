@@ -292,6 +292,8 @@ namespace MobileSiteEditor
 				string html = docEdit.documentElement.outerHTML;
 				File.WriteAllText(path, html);
 
+				// In XHTML the title holds text, not CDATA.
+				HtmlAgilityPack.HtmlNode.ElementsFlags.Remove("title");
 				HtmlAgilityPack.HtmlDocument page = new HtmlAgilityPack.HtmlDocument();
 				page.OptionOutputAsXml = true;
 				page.OptionWriteEmptyNodes = true;
