@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace MobileSiteEditor
@@ -7,86 +6,19 @@ namespace MobileSiteEditor
 	/// <summary>
 	/// Shows the open page's title; OK sets it on the editor's document.
 	/// </summary>
-	public class EditPageTitle : GDIform
+	public class EditPageTitle : NameForm
 	{
-		private System.Windows.Forms.Label lblName;
-		private System.Windows.Forms.TextBox txtName;
-		private System.Windows.Forms.Button btnOK;
-		private System.Windows.Forms.Button btnCancel;
-
 		public EditPageTitle()
 		{
-			InitializeComponent();
+			SetText("Page Title", "Page Title");
 		}
-
-		#region Windows Form Designer generated code
-		private void InitializeComponent()
-		{
-			this.lblName = new System.Windows.Forms.Label();
-			this.txtName = new System.Windows.Forms.TextBox();
-			this.btnOK = new System.Windows.Forms.Button();
-			this.btnCancel = new System.Windows.Forms.Button();
-			this.SuspendLayout();
-			// 
-			// lblCaption
-			// 
-			this.lblCaption.Text = "Page Title";
-			// 
-			// lblName
-			// 
-			this.lblName.BackColor = System.Drawing.Color.Transparent;
-			this.lblName.Location = new System.Drawing.Point(16, 44);
-			this.lblName.Name = "lblName";
-			this.lblName.Size = new System.Drawing.Size(72, 20);
-			this.lblName.Text = "Page Title";
-			// 
-			// txtName
-			// 
-			this.txtName.Location = new System.Drawing.Point(96, 42);
-			this.txtName.Name = "txtName";
-			this.txtName.Size = new System.Drawing.Size(144, 20);
-			this.txtName.TabIndex = 0;
-			// 
-			// btnOK
-			// 
-			this.btnOK.Location = new System.Drawing.Point(88, 80);
-			this.btnOK.Name = "btnOK";
-			this.btnOK.Size = new System.Drawing.Size(72, 24);
-			this.btnOK.TabIndex = 1;
-			this.btnOK.Text = "&OK";
-			this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
-			// 
-			// btnCancel
-			// 
-			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnCancel.Location = new System.Drawing.Point(168, 80);
-			this.btnCancel.Name = "btnCancel";
-			this.btnCancel.Size = new System.Drawing.Size(72, 24);
-			this.btnCancel.TabIndex = 2;
-			this.btnCancel.Text = "&Cancel";
-			// 
-			// EditPageTitle
-			// 
-			this.AcceptButton = this.btnOK;
-			this.CancelButton = this.btnCancel;
-			this.ClientSize = new System.Drawing.Size(256, 120);
-			this.Controls.Add(this.lblName);
-			this.Controls.Add(this.txtName);
-			this.Controls.Add(this.btnOK);
-			this.Controls.Add(this.btnCancel);
-			this.Name = "EditPageTitle";
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-			this.Text = "Page Title";
-			this.ResumeLayout(false);
-		}
-		#endregion
 
 		public string SetOldTitle
 		{
 			set { txtName.Text = value; }
 		}
 
-		private void btnOK_Click(object sender, System.EventArgs e)
+		protected override void btnOK_Click(object sender, System.EventArgs e)
 		{
 			((mshtml.DispHTMLDocument)Global.app.docEdit).title = txtName.Text;
 			this.DialogResult = DialogResult.OK;
