@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using MobileSiteEditor;
@@ -18,20 +19,25 @@ namespace Tests
             {
                 byte[] body = client.DownloadData(Services.Host + "/NewTest/resize.aspx?" + query);
                 type = client.ResponseHeaders["Content-Type"];
+                int half = body.Length / 2;
+                Assert.False(body.Length % 2 == 0 && body.Take(half).SequenceEqual(body.Skip(half)), "the image twice");
                 return Image.FromStream(new MemoryStream(body));
             }
         }
 
-        [Fact]
-        public void ResizeServesTheImageResizedInItsOwnType()
+        [Theory]
+        [InlineData(".tiff", "image/tiff")]
+        [InlineData(".png", "image/png")]
+        [InlineData(".bmp", "image/bmp")]
+        public void ResizeServesTheImageResizedInItsOwnType(string extension, string expected)
         {
             string app = Services.WebApp();
-            string name = Guid.NewGuid().ToString("N") + ".png";
+            string name = Guid.NewGuid().ToString("N") + extension;
             using (Bitmap picture = new Bitmap(200, 100))
                 picture.Save(Path.Combine(app, name), System.Drawing.Imaging.ImageFormat.Png);
             string type;
             Image resized = Get("FileName=" + name + "&width=40&height=30", out type);
-            Assert.Equal("image/png", type);
+            Assert.Equal(expected, type);
             Assert.Equal(new Size(40, 30), resized.Size);
             Assert.Equal(new Size(100, 100), Get("FileName=" + name + "&width=0&height=0", out type).Size);
             Assert.Equal(new Size(200, 100), Get("FileName=" + name, out type).Size);

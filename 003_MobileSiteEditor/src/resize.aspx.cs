@@ -109,7 +109,9 @@ public class resize : System.Web.UI.Page
 				break;
 			case ".tiff":
 				Response.ContentType = "image/tiff";
-				imgThumb.Save(Response.OutputStream, System.Drawing.Imaging.ImageFormat.Tiff);
+				System.IO.MemoryStream tiff = new System.IO.MemoryStream();
+				imgThumb.Save(tiff, System.Drawing.Imaging.ImageFormat.Tiff);
+				tiff.WriteTo(Response.OutputStream);
 				break;
 			case ".ico":
 				Response.ContentType = "image/ico";

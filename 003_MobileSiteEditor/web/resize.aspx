@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Inherits="resize" %>
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="resize" %>
