@@ -161,6 +161,11 @@ namespace Tests
                     Assert.True(Directory.Exists(Path.Combine(site.Root, "pics", "photos")));
                     Assert.False(Directory.Exists(Path.Combine(site.Root, "pics", "sub")));
 
+                    site.Select("photos");
+                    Ui.On<NewFolder>(f => f.DialogResult = DialogResult.Cancel);
+                    site.Menu("RenameFolder");
+                    Assert.True(Directory.Exists(Path.Combine(site.Root, "pics", "photos")));
+
                     site.Select("pics");
                     site.Menu("DeleteFolder");
                     Assert.False(Directory.Exists(Path.Combine(site.Root, "pics")));
@@ -177,7 +182,7 @@ namespace Tests
                 using (Site site = new Site())
                 {
                     site.Select("index.html");
-                    site.App.docEdit.body.innerHTML = "<P>Hello &amp; welcome<BR><IMG src=\"a.gif\"></P>";
+                    site.App.docEdit.body.innerHTML = "<P>Hello &amp; welcome &copy;&nbsp;2026<BR><IMG src=\"a.gif\"></P>";
                     Ui.OnMessage(DialogResult.OK);
                     site.Menu("menuItem2");
                     Assert.Equal("File Saved Successfully", Ui.Messages[Ui.Messages.Count - 1]);
@@ -188,7 +193,7 @@ namespace Tests
                     XmlDocument doc = new XmlDocument { XmlResolver = null };
                     doc.Load(new XmlTextReader(new StringReader(xhtml)) { DtdProcessing = DtdProcessing.Ignore });
                     Assert.Equal("http://www.w3.org/1999/xhtml", doc.DocumentElement.NamespaceURI);
-                    Assert.Contains("Hello & welcome", doc.DocumentElement.InnerText);
+                    Assert.Contains("Hello & welcome \u00a9\u00a02026", doc.DocumentElement.InnerText);
                     Assert.Equal("", doc.GetElementsByTagName("title")[0].InnerText.Trim());
                     Assert.Contains("Hello", ((AxSHDocVw.AxWebBrowser)site.App.axWebBrowser2).Controls[0].Text);
                 }

@@ -53,11 +53,20 @@ namespace Tests
                     Assert.True(mix.isSelected);
 
                     site.Select("demo");
-                    Ui.On<NewFile>(f => { Ui.Type(f, "txtName", "blank"); Ui.Click(f, "btnOK"); });
+                    Ui.On<NewFile>(f => { Ui.Type(f, "txtName", "blank"); Ui.Type(f, "txtTitle", "Our story"); Ui.Click(f, "btnOK"); });
                     Ui.Click(Ui.Field(site.App, "layoutManager"), "linklblNewPage");
-                    Assert.Equal(File.ReadAllText(Path.Combine(ctrlLayoutManager.LayoutFolder, "TextLayouts", "templates", "txt00.html")),
-                        File.ReadAllText(Path.Combine(site.Root, "blank.html")));
+                    string page = Path.Combine(site.Root, "blank.html");
+                    Assert.Equal(File.ReadAllText(Path.Combine(ctrlLayoutManager.LayoutFolder, "TextLayouts", "templates", "txt00.html")).Replace("<TITLE>", "<TITLE>Our story"),
+                        File.ReadAllText(page));
+                    Assert.Equal("NOTEXT\nNO\n", site.Info(page).Replace("\r", ""));
                     Assert.Contains("blank.html", site.Rows);
+
+                    site.Select("demo");
+                    Ui.On<NewFile>(f => { Ui.Type(f, "txtName", "blank"); Ui.Click(f, "btnOK"); });
+                    Ui.OnMessage(DialogResult.OK);
+                    Ui.Click(Ui.Field(site.App, "layoutManager"), "linklblNewPage");
+                    Assert.Equal("File Already Exists!", Ui.Messages[Ui.Messages.Count - 1]);
+                    Assert.Contains("<TITLE>Our story</TITLE>", File.ReadAllText(page));
                 }
             });
         }

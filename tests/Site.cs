@@ -46,7 +46,7 @@ namespace Tests
         public flatnode Select(string row)
         {
             flatnode node = Nodes.Single(n => n.linktext == row);
-            Ui.Call(node, "linkName_LinkClicked", node, null);
+            Ui.Call(node, "linkName_LinkClicked", node, new LinkLabelLinkClickedEventArgs(null, MouseButtons.Left));
             return node;
         }
 

@@ -300,6 +300,9 @@ namespace MobileSiteEditor
 				page.LoadHtml(html);
 				HtmlAgilityPack.HtmlNode root = page.DocumentNode.SelectSingleNode("//html");
 				root.SetAttributeValue("xmlns", "http://www.w3.org/1999/xhtml");
+				// XML knows no named entities: text is written as its characters, with "&" escaped.
+				foreach (HtmlAgilityPack.HtmlTextNode text in page.DocumentNode.Descendants("#text"))
+					text.Text = HtmlAgilityPack.HtmlEntity.DeEntitize(text.Text).Replace("&", "&amp;");
 
 				string folder = Path.Combine(Path.GetDirectoryName(path), "xhtml");
 				Directory.CreateDirectory(folder);
@@ -412,6 +415,9 @@ namespace MobileSiteEditor
 		/// </summary>
 		public void AddPage()
 		{
+			string name = Path.GetFileNameWithoutExtension(ctrlFileManager.fileName);
+			fileManager.SetLayoutFile(Path.Combine(ctrlFileManager.SelectedNodePath, "info", name), name, "NOTEXT");
+			fileManager.SetPageTitle(Path.Combine(ctrlFileManager.SelectedNodePath, ctrlFileManager.fileName), Global.NewPageTitle);
 			fileManager.RefreshTree();
 		}
 

@@ -864,6 +864,7 @@ namespace MobileSiteEditor
 			{
 				NewFolder nf=new NewFolder();
 				DialogResult dr=nf.ShowDialog();
+				if(dr!=DialogResult.OK) return;
 				if(Directory.Exists(Path.Combine(Path.GetDirectoryName(SelectedNodePath),fileName)))
 					MsgBox.ShowError("Folder Already Exists !");
 				else

@@ -504,7 +504,7 @@ namespace MobileSiteEditor
 						
 				if(ctrlFileManager.fileName!="")
 					if(Directory.Exists(ctrlFileManager.SelectedNodePath))
-						if(File.Exists(ctrlFileManager.SelectedNodePath))
+						if(File.Exists(Path.Combine(ctrlFileManager.SelectedNodePath,ctrlFileManager.fileName)))
 							MsgBox.ShowError("File Already Exists!");
 						else 
 						{			
