@@ -51,6 +51,15 @@ namespace Tests
                     Ui.Call(site.Nodes[2], "lblPlusMinus_Click", null, EventArgs.Empty);
                     Assert.Equal(4, site.Rows.Length);
 
+                    // A double-clicked image goes to the desktop's viewer: here an xdg-open that records its argument.
+                    string opened = Path.Combine(site.Folder, "opened");
+                    File.WriteAllText(Path.Combine(site.Folder, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+                    System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(site.Folder, "xdg-open")).WaitForExit();
+                    Environment.SetEnvironmentVariable("PATH", site.Folder + ":" + Environment.GetEnvironmentVariable("PATH"));
+                    Ui.Call(site.Select("a.gif"), "linkName_DoubleClick", null, EventArgs.Empty);
+                    Ui.WaitFor(() => File.Exists(opened));
+                    Assert.Equal(Path.Combine(site.Root, "pics", "a.gif"), File.ReadAllText(opened).Trim());
+
                     site.Select("index.html");
                     string page = Path.Combine(site.Root, "index.html");
                     Assert.Equal(page, site.App.url1.Address);

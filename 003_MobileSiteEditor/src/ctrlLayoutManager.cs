@@ -206,26 +206,26 @@ namespace MobileSiteEditor
             // 
             this.linklblNewPage.Image = ((System.Drawing.Image)(resources.GetObject("linklblNewPage.Image")));
             this.linklblNewPage.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.linklblNewPage.Location = new System.Drawing.Point(0, 78);
+            this.linklblNewPage.Location = new System.Drawing.Point(0, 83);
             this.linklblNewPage.Name = "linklblNewPage";
-            this.linklblNewPage.Size = new System.Drawing.Size(80, 24);
+            this.linklblNewPage.Size = new System.Drawing.Size(80, 19);
             this.linklblNewPage.TabIndex = 5;
             this.linklblNewPage.TabStop = true;
             this.linklblNewPage.Text = "Blank Page ";
-            this.linklblNewPage.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.linklblNewPage.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             this.linklblNewPage.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linklblNewPage_LinkClicked);
             // 
             // linklblNewMobile
             // 
             this.linklblNewMobile.Image = ((System.Drawing.Image)(resources.GetObject("linklblNewMobile.Image")));
             this.linklblNewMobile.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.linklblNewMobile.Location = new System.Drawing.Point(0, 32);
+            this.linklblNewMobile.Location = new System.Drawing.Point(0, 37);
             this.linklblNewMobile.Name = "linklblNewMobile";
-            this.linklblNewMobile.Size = new System.Drawing.Size(136, 24);
+            this.linklblNewMobile.Size = new System.Drawing.Size(136, 19);
             this.linklblNewMobile.TabIndex = 4;
             this.linklblNewMobile.TabStop = true;
             this.linklblNewMobile.Text = "New Mobile Site ...";
-            this.linklblNewMobile.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.linklblNewMobile.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             this.linklblNewMobile.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linklblNewMobile_LinkClicked);
             // 
             // groupBox2

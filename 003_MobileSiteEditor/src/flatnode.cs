@@ -153,13 +153,13 @@ namespace MobileSiteEditor
             this.linkName.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.linkName.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
             this.linkName.LinkColor = System.Drawing.Color.Black;
-            this.linkName.Location = new System.Drawing.Point(33, 0);
+            this.linkName.Location = new System.Drawing.Point(33, 5);
             this.linkName.Name = "linkName";
-            this.linkName.Size = new System.Drawing.Size(111, 24);
+            this.linkName.Size = new System.Drawing.Size(111, 19);
             this.linkName.TabIndex = 9;
             this.linkName.TabStop = true;
             this.linkName.Text = "Page Name";
-            this.linkName.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.linkName.TextAlign = System.Drawing.ContentAlignment.TopLeft;
             this.linkName.Click += new System.EventHandler(this.linkName_Click);
             this.linkName.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkName_LinkClicked);
             this.linkName.DoubleClick += new System.EventHandler(this.linkName_DoubleClick);
@@ -615,6 +615,13 @@ namespace MobileSiteEditor
                 {
                     Process MyProcess = new Process();
                     MyProcess.StartInfo.FileName = ctrlFileManager.SelectedNodePath;
+                    // Off Windows the desktop's default viewer is reached through xdg-open.
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    {
+                        MyProcess.StartInfo.FileName = "xdg-open";
+                        MyProcess.StartInfo.Arguments = "\"" + ctrlFileManager.SelectedNodePath + "\"";
+                        MyProcess.StartInfo.UseShellExecute = false;
+                    }
                     MyProcess.Start();
                 }
             }
