@@ -589,7 +589,7 @@ namespace MobileSiteEditor
 
 		private void linkName_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			if(e.Button!=MouseButtons.Left) return;
+            if (e.Button != MouseButtons.Left) return;
             try
             {
                 ctrlFileManager.SelectedNodePath = _path;
