@@ -40,20 +40,24 @@ namespace Tests
         [Fact]
         public void MulticasterRaisesTheAxPreviewEvents()
         {
-            var preview = new AxPREVIEWLib.AxPreview();
-            string fired = "";
-            preview.OnClose += (s, e) => fired += "close,";
-            preview.OnPreviewReady += (s, e) => fired += "ready,";
-            preview.OnError += (s, e) => fired += "error,";
-            preview.OnBestFitPress += (s, e) => fired += "bestfit,";
-            preview.OnActualSizePress += (s, e) => Assert.Same(preview, s);
-            PREVIEWLib.DPreviewEvents sink = new AxPREVIEWLib.AxPreviewEventMulticaster(preview);
-            sink.OnClose();
-            sink.OnPreviewReady();
-            sink.OnError();
-            sink.OnBestFitPress();
-            sink.OnActualSizePress();
-            Assert.Equal("close,ready,error,bestfit,", fired);
+            // The first control made sets the process's marshalling thread, so it is made on the UI thread.
+            Ui.Run(() =>
+            {
+                var preview = new AxPREVIEWLib.AxPreview();
+                string fired = "";
+                preview.OnClose += (s, e) => fired += "close,";
+                preview.OnPreviewReady += (s, e) => fired += "ready,";
+                preview.OnError += (s, e) => fired += "error,";
+                preview.OnBestFitPress += (s, e) => fired += "bestfit,";
+                preview.OnActualSizePress += (s, e) => Assert.Same(preview, s);
+                PREVIEWLib.DPreviewEvents sink = new AxPREVIEWLib.AxPreviewEventMulticaster(preview);
+                sink.OnClose();
+                sink.OnPreviewReady();
+                sink.OnError();
+                sink.OnBestFitPress();
+                sink.OnActualSizePress();
+                Assert.Equal("close,ready,error,bestfit,", fired);
+            });
         }
     }
 }
