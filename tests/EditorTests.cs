@@ -64,14 +64,16 @@ namespace Tests
         [Fact]
         public void HistoryDropsEntriesOlderThanTwoWeeks()
         {
-            File.WriteAllText("history.txt", "old.html|" + DateTime.Now.AddDays(-15) + "\nrecent.html|" + DateTime.Now.AddDays(-13) + "\n");
+            // Windows line endings, and a line that can't be dated, which is kept with those after it.
+            File.WriteAllText("history.txt", "old.html|" + DateTime.Now.AddDays(-15) + "\r\nno date\r\nrecent.html|" + DateTime.Now.AddDays(-13) + "\r\n");
             Ui.Run(() =>
             {
                 Global.app = new MainEditor();
                 Global.app.Show();
                 Global.app.Close();
             });
-            Assert.Equal(new[] { "recent.html" }, File.ReadAllLines("history.txt").Select(l => l.Split('|')[0]));
+            Assert.Equal(new[] { "no date", "recent.html" }, File.ReadAllLines("history.txt").Select(l => l.Split('|')[0]));
+            Assert.DoesNotContain("\r", File.ReadAllText("history.txt"));
         }
 
         [Fact]
@@ -82,9 +84,9 @@ namespace Tests
                 using (Site site = new Site())
                 {
                     site.Select("index.html");
-                    site.App.docEdit.body.innerHTML = "<P>Helo world</P>";
+                    site.App.docEdit.body.innerHTML = "<P>Helo wrld</P>";
                     TextBox view = (TextBox)site.App.axWebBrowser1.Controls[0];
-                    view.Select(view.Text.IndexOf("Helo world"), 10);
+                    view.Select(view.Text.IndexOf("Helo wrld"), 9);
                     Ui.On<SpellCheck>(f =>
                     {
                         ListBox suggestions = Ui.Field<ListBox>(f, "lstSuggestions");
@@ -92,6 +94,11 @@ namespace Tests
                         Assert.Contains("hello", suggestions.Items.Cast<string>());
                         suggestions.SelectedItem = "hello";
                         Ui.Click(f, "btnChange");
+                        // The last word, however short, can be changed too; then nothing is left to change.
+                        Assert.Equal("wrld", Ui.Field<TextBox>(f, "txtText").SelectedText);
+                        suggestions.SelectedItem = "world";
+                        Ui.Click(f, "btnChange");
+                        Assert.False(Ui.Field<Button>(f, "btnChange").Enabled);
                         f.Close();
                     });
                     ToolBar bar = Ui.Field<ToolBar>(site.App, "toolBar1");

@@ -143,6 +143,11 @@ namespace Tests
                     Assert.Equal("NOTEXT\nNO\n", site.Info(page).Replace("\r", ""));
                     Assert.Equal("On", site.App.docEdit.designMode);
                     Assert.True(Ui.Field<ToolBar>(site.App, "toolBar1").Enabled);
+
+                    // Locking writes the lock, even where the page's info file was missing.
+                    File.Delete(Path.Combine(site.Root, "info", "index", "index.txt"));
+                    Ui.Call(site.Nodes[1], "btnEnable_Click", null, EventArgs.Empty);
+                    Assert.Equal("TEXT\nYES\n", site.Info(page).Replace("\r", ""));
                 }
             });
         }

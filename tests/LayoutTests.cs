@@ -35,6 +35,23 @@ namespace Tests
                     Assert.Equal(File.ReadAllText(Path.Combine(ctrlLayoutManager.LayoutFolder, "ImageLayouts", "templates", "img03.html")), File.ReadAllText(page));
                     Assert.Equal("HEADER_IMG_FOOTER\nNO\n", site.Info(page).Replace("\r", ""));
                     Assert.Contains("<IMG", site.App.docEdit.documentElement.outerHTML);
+
+                    // A layout whose template is missing leaves the page and its info as they were.
+                    string template = Path.Combine(ctrlLayoutManager.LayoutFolder, "ImageLayouts", "templates", "img04.html");
+                    File.Move(template, template + ".off");
+                    try
+                    {
+                        string before = File.ReadAllText(page);
+                        Ui.OnMessage(DialogResult.Yes);
+                        Ui.OnMessage(DialogResult.OK);
+                        Ui.Call(Thumbnail(site, "iTemplates", "img04"), "picTemplate_DoubleClick", null, EventArgs.Empty);
+                        Assert.Equal(before, File.ReadAllText(page));
+                        Assert.Equal("HEADER_IMG_FOOTER\nNO\n", site.Info(page).Replace("\r", ""));
+                    }
+                    finally
+                    {
+                        File.Move(template + ".off", template);
+                    }
                 }
             });
         }

@@ -95,6 +95,28 @@ namespace Tests
         }
 
         [Fact]
+        public void LocalFolderThatCantBeListedIsReportedAndLeavesTheWindowOpen()
+        {
+            // The documents folder is a file here, as a folder that can't be listed.
+            Directory.Delete(documents);
+            File.WriteAllText(documents, "");
+            Ui.Run(() =>
+            {
+                Ui.OnMessage(DialogResult.OK);
+                UploadManager form = new UploadManager();
+                form.Show();
+                Assert.Equal(new[] { ".." }, Names(form, "listViewLocal"));
+
+                Ui.Type(form, "textLocalPath", Path.Combine(documents, "missing"));
+                Ui.OnMessage(DialogResult.OK);
+                Ui.Click(form, "lblRefreshLocal");
+                Assert.Equal(new[] { ".." }, Names(form, "listViewLocal"));
+                Assert.Equal(2, Ui.Messages.FindAll(m => m.Contains(documents)).Count);
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void UploadsDownloadsRenamesAndDeletes()
         {
             string root = Services.FtpRoot();

@@ -8,7 +8,8 @@ namespace Tests
 {
     public class UploadTests
     {
-        private static void Server(string path, bool ip)
+        /// <summary>Answers the server dialog; the upload dialog then runs, or is cancelled at once.</summary>
+        private static void Server(string path, bool ip, bool cancel = false)
         {
             Ui.On<ServerInfo>(f =>
             {
@@ -19,7 +20,19 @@ namespace Tests
                 Ui.Type(f, "txtPath", path);
                 Ui.Click(f, "btnOK");
             });
-            Ui.Let<Ftp>();
+            if (cancel)
+                Ui.On<Ftp>(f => Ui.Click(f, "btnAbort"));
+            else
+                Ui.Let<Ftp>();
+        }
+
+        /// <summary>Gives the site pics/a.gif and the web app's assembly to send.</summary>
+        private static void AddPictureAndAssembly(Site site)
+        {
+            Directory.CreateDirectory(Path.Combine(site.Root, "pics"));
+            File.WriteAllText(Path.Combine(site.Root, "pics", "a.gif"), "GIF89a");
+            Directory.CreateDirectory(Path.Combine(site.Root, "info", "bin"));
+            File.WriteAllText(Path.Combine(site.Root, "info", "bin", "NewTest.dll"), "dll");
         }
 
         private static void UploadSite(Site site)
@@ -47,6 +60,15 @@ namespace Tests
                     site.Menu("PublishPage");
                     Assert.Equal("File Uploaded Successfully", Ui.Messages[Ui.Messages.Count - 1]);
                     Assert.Equal(File.ReadAllText(Path.Combine(site.Root, "news", "xhtml", "today.html")), File.ReadAllText(Path.Combine(root, "demo", "news", "today.html")));
+
+                    // A page the server refuses is reported as failed.
+                    File.Delete(Path.Combine(root, "demo", "news", "today.html"));
+                    Directory.CreateDirectory(Path.Combine(root, "demo", "news", "today.html"));
+                    Server("", true);
+                    Ui.OnMessage(DialogResult.OK);
+                    Ui.OnMessage(DialogResult.OK);
+                    site.Menu("PublishPage");
+                    Assert.Equal("Uploaded Failed !", Ui.Messages[Ui.Messages.Count - 1]);
                 }
             });
         }
@@ -61,10 +83,7 @@ namespace Tests
                 using (Site site = new Site())
                 {
                     string page = Path.Combine(site.Root, "index.html");
-                    Directory.CreateDirectory(Path.Combine(site.Root, "pics"));
-                    File.WriteAllText(Path.Combine(site.Root, "pics", "a.gif"), "GIF89a");
-                    Directory.CreateDirectory(Path.Combine(site.Root, "info", "bin"));
-                    File.WriteAllText(Path.Combine(site.Root, "info", "bin", "NewTest.dll"), "dll");
+                    AddPictureAndAssembly(site);
                     site.Select("demo");
                     Ui.On<NewFile>(f => { Ui.Type(f, "txtName", "locked"); Ui.Click(f, "btnOK"); });
                     site.Menu("lblNew");
@@ -86,6 +105,41 @@ namespace Tests
             Assert.Equal("GIF89a", File.ReadAllText(Path.Combine(root, "srv", "pics", "a.gif")));
             Assert.Equal("dll", File.ReadAllText(Path.Combine(root, "srv", "bin", "NewTest.dll")));
             Assert.False(File.Exists(Path.Combine(root, "srv", "locked.html")));
+        }
+
+        [Fact]
+        public void SiteUploadThatFailsInAFolderOrIsCancelledSendsNoMorePages()
+        {
+            string root = Services.FtpRoot();
+            Directory.CreateDirectory(Path.Combine(root, "srv"));
+            Ui.Run(() =>
+            {
+                using (Site site = new Site())
+                {
+                    AddPictureAndAssembly(site);
+                    site.Select("index.html");
+                    Ui.OnMessage(DialogResult.OK);
+                    site.Menu("menuItem2");
+
+                    // Cancel on the upload dialog: the upload that still starts behind it sends no page.
+                    Server("srv", false, true);
+                    Ui.OnMessage(DialogResult.OK);
+                    UploadSite(site);
+                    Ui.WaitFor(() => File.Exists(Path.Combine(root, "srv", "bin", "NewTest.dll")));
+                    Assert.False(File.Exists(Path.Combine(root, "srv", "index.html")));
+                    Assert.False(File.Exists(Path.Combine(root, "srv", "pics", "a.gif")));
+
+                    // The server holds a file where the site's folder "pics" should go.
+                    Directory.Delete(Path.Combine(root, "srv", "pics"));
+                    File.WriteAllText(Path.Combine(root, "srv", "pics"), "");
+                    Server("srv", false);
+                    Ui.OnMessage(DialogResult.OK);
+                    Ui.OnMessage(DialogResult.OK);
+                    UploadSite(site);
+                    Assert.Equal("Upload Failed !", Ui.Messages[Ui.Messages.Count - 1]);
+                    Assert.False(File.Exists(Path.Combine(root, "srv", "index.html")));
+                }
+            });
         }
 
         [Fact]

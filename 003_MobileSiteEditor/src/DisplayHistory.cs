@@ -624,22 +624,31 @@ namespace MobileSiteEditor
 
                 StreamWriter oSr = System.IO.File.CreateText(sFileName);
 
-                // The loop stops one short of the last piece. That piece is the text after the
-                // final '\n', which is empty when the file ends with a newline.
-                for (int i = 0; i < arrLines.Length - 1; i++)
+                try
                 {
-                    arrString = arrLines[i].Split('|');
-                    // The date is parsed with the current culture. A line with no '|' or with an
-                    // unparsable date throws and ends the rewrite.
-                    DateTime datetime = DateTime.Parse(arrString[1]);
+                    // The loop stops one short of the last piece. That piece is the text after the
+                    // final '\n', which is empty when the file ends with a newline.
+                    for (int i = 0; i < arrLines.Length - 1; i++)
+                    {
+                        // The '\r' of a Windows line ending is dropped, as WriteLine adds its own.
+                        arrLines[i] = arrLines[i].TrimEnd('\r');
+                        arrString = arrLines[i].Split('|');
+                        // The date is parsed with the current culture. A line with no '|' or with
+                        // an unparsable date can't be dated, so it is kept as it is.
+                        DateTime datetime;
+                        if (arrString.Length < 2 || !DateTime.TryParse(arrString[1], out datetime))
+                            oSr.WriteLine(arrLines[i]);
 
-                    //if the date isn't older than 14 days then write it to the file
-                    if (datetime.Date >= System.DateTime.Now.Subtract(TimeSpan.Parse(Date)))
-                        oSr.WriteLine(arrLines[i]);
+                        //if the date isn't older than 14 days then write it to the file
+                        else if (datetime.Date >= System.DateTime.Now.Subtract(TimeSpan.Parse(Date)))
+                            oSr.WriteLine(arrLines[i]);
+                    }
                 }
-
-                //close the writer up
-                oSr.Close();
+                finally
+                {
+                    //close the writer up
+                    oSr.Close();
+                }
             }
             catch(Exception e)
             {

@@ -204,6 +204,8 @@ namespace MobileSiteEditor
                                  yPos+Convert.ToInt32(arcSize/2), xPos, yPos+dHeight - Convert.ToInt32(arcSize/2));
 
             g.SetClip(RoundedRect, CombineMode.Replace);
+            RoundedRect.Dispose();
+            base.OnPaint(e);
         }
 #endregion
 
@@ -253,7 +255,8 @@ namespace MobileSiteEditor
 
 		/// <summary>
 		/// Depth-first: subfolders other than "info" are uploaded before this folder's files. Any
-		/// exception cancels and closes the dialog and returns false.
+		/// exception is shown, cancels and closes the dialog and returns false, which ends the
+		/// whole walk. After Cancel is clicked no further file is sent, and true is returned.
 		/// </summary>
 		public bool uploadProject(FTPClient ftp, string prjDir)
 		{
@@ -268,7 +271,8 @@ namespace MobileSiteEditor
 				{
 					name = ds.Substring(ds.LastIndexOf(Path.DirectorySeparatorChar)+1);
                     if (name != "info")
-                        uploadProject(ftp, ds);
+                        if (!uploadProject(ftp, ds))
+                            return false;
 				}
 				name = prjDir.Substring(prjDir.LastIndexOf(Path.DirectorySeparatorChar)+1);
                 if (name == "xhtml")
@@ -289,10 +293,14 @@ namespace MobileSiteEditor
                        // Pumps messages so the dialog repaints and Cancel can be clicked between
                        // synchronous transfers.
                        Application.DoEvents();
+                       if (Global.UpLoadCancel)
+                           return true;
                        ftp.ChDir(ftppath);
                        if (!Global.app.CheckBlockedUpload(fileName))
                        {
                                Application.DoEvents();
+                               if (Global.UpLoadCancel)
+                                   return true;
                                ftp.Put(fileName, Path.GetFileName(fileName));
                                // Progress is counted in bytes against the total from
                                // GetUploadSize.
@@ -325,6 +333,8 @@ namespace MobileSiteEditor
                             ftp.ChDir(ftppath);
 
                             Application.DoEvents();
+                            if (Global.UpLoadCancel)
+                                return true;
                             ftp.Put(fileName, Path.GetFileName(fileName));
                             progressBar1.PositionMax = (int)m_UploadSize;
                             FileInfo file = new FileInfo(fileName);
@@ -335,8 +345,9 @@ namespace MobileSiteEditor
                 }
 				return true;
 			}
-			catch
+			catch(Exception exp)
 			{
+                MsgBox.ShowInformation(exp.Message);
 				progressBar1.Position = m_size;
                 this.DialogResult = DialogResult.Cancel;
 				this.Close();
@@ -459,6 +470,7 @@ namespace MobileSiteEditor
 			// Disabled first so the tick runs only once; the whole upload then runs inside this
 			// handler on the UI thread.
 			timer.Enabled = false;
+			bool uploaded = true;
 			try
 			{
 				FTPClient ftp; 
@@ -488,16 +500,17 @@ namespace MobileSiteEditor
                             long size = RemoteDirSize / 1024 / 1024;
 
                             if (size < 10)
-                                uploadProject(ftp, m_src);
+                                uploaded = uploadProject(ftp, m_src);
                             else
                             {
                                 MsgBox.ShowError("Can't Upload, No Space Left");
                                 this.DialogResult = DialogResult.Cancel;
+                                ftp.Quit();
                                 return;
                             }
                         }
                         else
-                            uploadProject(ftp, m_src);
+                            uploaded = uploadProject(ftp, m_src);
                     }
                     else
                     {
@@ -510,9 +523,11 @@ namespace MobileSiteEditor
 				else if(m_srcType == SrcType.FILE)
 				{
 					createRemoteDir(ftp, Path.GetDirectoryName(m_src));
-					uploadFile(ftp, m_src);
+					uploaded = uploadFile(ftp, m_src);
 				}
-				this.DialogResult = DialogResult.OK;
+				// A failed upload has already set Cancel and closed the dialog.
+				if (uploaded)
+					this.DialogResult = DialogResult.OK;
 
 				this.Close();
 				ftp.Quit();

@@ -81,10 +81,12 @@ namespace MobileSiteEditor
 			// Outer frame is inset by 2 so the 1-pixel right and bottom edges stay inside the
 			// form. For the 256x266 client this draws 254x264 with 7-pixel corner radii.
 			DrawRoundedRectangle(e.Graphics, myGreenPen, 0, 0, base.Width - 2, base.Height - 2, 14);
+			myGreenPen.Dispose();
 
 			myGreenPen = new Pen(Color.White, 1F);
 			// Starts at y=29, just below the 28-pixel title band drawn by the first call.
 			DrawRoundedRectangle1(e.Graphics, myGreenPen, 1, 29, base.Width - 4, base.Height - 4, 12);
+			myGreenPen.Dispose();
 		}
 
 		public void DrawRoundedRectangle1(Graphics objGraphics, Pen objPen, int m_intxAxis, int m_intyAxis, int m_intWidth, int m_intHeight, int m_diameter)
@@ -116,7 +118,7 @@ namespace MobileSiteEditor
 			gp.AddArc(m_Arc, 90, 90);
 			objGraphics.DrawLine(objPen, m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2) - 28);
 			gp.AddLine(m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2) - 28);
-
+			gp.Dispose();
 		}
 
 
@@ -180,8 +182,8 @@ namespace MobileSiteEditor
 			m_Arc.X = m_RecRectangle.Left;
 			objGraphics.DrawArc(objPen, m_Arc, 90, 90);
 			gp.AddArc(m_Arc, 90, 90);
-			objGraphics.DrawLine(objPen, m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2) - 28);
-			gp.AddLine(m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2) - 28);
+			objGraphics.DrawLine(objPen, m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2));
+			gp.AddLine(m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2));
 
 			objGraphics.DrawLine(objPen, m_intxAxis, m_intyAxis + 28, m_intxAxis + m_intWidth, m_intyAxis + 28);
 			gp.AddLine(m_intxAxis, m_intyAxis + 28, m_intxAxis + m_intWidth, m_intyAxis + 28);
@@ -191,6 +193,9 @@ namespace MobileSiteEditor
 			gp.CloseFigure();
 
 			objGraphics.FillPath(myPen, gp);
+			pthGrBrush.Dispose();
+			myPen.Dispose();
+			gp.Dispose();
 		}
 
 		public void DrawFilledRoundedRectangle1(Graphics objGraphics, Brush objBrush, int m_intxAxis, int m_intyAxis, int m_intWidth, int m_intHeight, int m_diameter)
@@ -200,8 +205,8 @@ namespace MobileSiteEditor
 			// title band.
 			System.Drawing.RectangleF m_RecRectangle = new System.Drawing.RectangleF(m_intxAxis, m_intyAxis, m_intWidth, m_intHeight - 28);
 			System.Drawing.RectangleF m_Arc = new RectangleF(m_RecRectangle.Location, new SizeF(m_diameter, m_diameter));
-			objGraphics.FillRectangle(objBrush, m_intxAxis + Convert.ToInt32(m_diameter / 2), m_intyAxis, m_intxAxis + m_intWidth - Convert.ToInt32(m_diameter), m_intyAxis + m_intHeight - 28);
-			objGraphics.FillRectangle(objBrush, m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis + m_intWidth, m_intyAxis + (m_intHeight - 28) - Convert.ToInt32(m_diameter));
+			objGraphics.FillRectangle(objBrush, m_intxAxis + Convert.ToInt32(m_diameter / 2), m_intyAxis, m_intWidth - Convert.ToInt32(m_diameter), m_intHeight - 28);
+			objGraphics.FillRectangle(objBrush, m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intWidth, (m_intHeight - 28) - Convert.ToInt32(m_diameter));
 			objGraphics.FillEllipse(objBrush, m_Arc);
 
 			m_Arc.X = m_RecRectangle.Right - m_diameter;
@@ -221,8 +226,8 @@ namespace MobileSiteEditor
 			objGraphics.SmoothingMode = SmoothingMode.HighQuality;
 			System.Drawing.RectangleF m_RecRectangle = new System.Drawing.RectangleF(m_intxAxis, m_intyAxis, m_intWidth, m_intHeight);
 			System.Drawing.RectangleF m_Arc = new RectangleF(m_RecRectangle.Location, new SizeF(m_diameter, m_diameter));
-			objGraphics.FillRectangle(objBrush, m_intxAxis + Convert.ToInt32(m_diameter / 2), m_intyAxis, m_intxAxis + m_intWidth - Convert.ToInt32(m_diameter), m_intyAxis + m_intHeight);
-			objGraphics.FillRectangle(objBrush, m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis + m_intWidth, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter));
+			objGraphics.FillRectangle(objBrush, m_intxAxis + Convert.ToInt32(m_diameter / 2), m_intyAxis, m_intWidth - Convert.ToInt32(m_diameter), m_intHeight);
+			objGraphics.FillRectangle(objBrush, m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intWidth, m_intHeight - Convert.ToInt32(m_diameter));
 			objGraphics.FillEllipse(objBrush, m_Arc);
 
 			m_Arc.X = m_RecRectangle.Right - m_diameter;

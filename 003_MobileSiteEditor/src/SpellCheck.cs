@@ -71,7 +71,8 @@ namespace MobileSiteEditor
                 // selection.
                 Global.app._findRange = rDoc;
             }
-            txtText.Text = rDoc.text;
+            // Any other selection, such as an element or a control, leaves no text to check.
+            txtText.Text = rDoc == null ? "" : rDoc.text;
             // Splits on spaces, line breaks and the punctuation listed here.
             arr = txtText.Text.Split(' ', '\n', '\r', '.', ',', ';', ':', '?');
             // The dictionary is loaded before the first SpellChecker call below, which uses
@@ -121,9 +122,9 @@ namespace MobileSiteEditor
 		/// 
         private int ChangeWord(int start, int len)
         {
-            // Stops when fewer than five characters remain after start. With a length of 20 and a
-            // start of 16, 16 + 5 = 21 > 20, so Change is disabled.
-            if (start + 5 <= txtText.Text.Length)  // to control its behavior else exceptions normally occur
+            // Stops when the word no longer lies within the text. With a length of 20, a word at 16
+            // of length 4 still fits, as 16 + 4 = 20.
+            if (start + len <= txtText.Text.Length)  // to control its behavior else exceptions normally occur
             {
                 try
                 {
@@ -178,9 +179,8 @@ namespace MobileSiteEditor
             int count = 0;
             char[] arrTemp = strOrg.ToCharArray();
 
-            // This guard tests the field CountStart, not startFrom, and uses the same
-            // five-character margin as ChangeWord.
-            if (CountStart + 5 <= txtText.Text.Length)  // to control its behavior else exceptions normally occur
+            // Nothing is left to check once startFrom reaches the end of the text.
+            if (startFrom < txtText.Text.Length)  // to control its behavior else exceptions normally occur
             {
                 for (int i = startFrom; i < arrTemp.Length; i++)
                 {
@@ -225,21 +225,25 @@ namespace MobileSiteEditor
                         }
                         // Stopping here leaves the misspelled word selected and st, len and count
                         // pointing at it.
-                        break;
+                        return count;
                     }
                 }
+                // No misspelled word is left, so the last word read is not changed.
+                btnChange.Enabled = false;
                 return count;
             }
             else
             {
                 btnIgnore.Enabled = false;   // no more words
+                btnChange.Enabled = false;
                 return count;
             }
         }
 
         private void lstSuggestions_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            strNew = lstSuggestions.SelectedItem.ToString();
+            if (lstSuggestions.SelectedItem != null)
+                strNew = lstSuggestions.SelectedItem.ToString();
         }
     }
 }

@@ -26,7 +26,7 @@ namespace MobileSiteEditor
         /// <summary>
         /// templates in the group
         /// </summary>
-        public Template[] templates;
+        public Template[] templates = new Template[0];
 
         private System.Windows.Forms.Label lblName;	// provide a descriptor
         /// <summary> 
@@ -85,8 +85,10 @@ namespace MobileSiteEditor
             }
             catch
             {
-                // Any failure while loading, not only a missing folder, shows this message.
+                // Any failure while loading, not only a missing folder, shows this message. Only
+                // the thumbnails that loaded are kept.
                 MsgBox.ShowError("Layouts Folder Does not Exist");
+                templates = Array.FindAll(templates, t => t != null && t.picture != null);
             }
         }
 
@@ -100,6 +102,13 @@ namespace MobileSiteEditor
                 if (components != null)
                 {
                     components.Dispose();
+                }
+                // The images were loaded from the layout files, which stay open until disposed.
+                foreach (Template t in templates)
+                {
+                    Image picture = t.picture;
+                    t.picture = null;
+                    picture.Dispose();
                 }
             }
             base.Dispose(disposing);
@@ -195,9 +204,8 @@ namespace MobileSiteEditor
             for (int i = 0; i < templates.Length; i++)
                 if (templates[i].isSelected)
                 {
-                    // The name is appended to SelectedItem, not assigned. Only the first selected
-                    // template is counted.
-                    SelectedItem += templates[i].name;
+                    // Only the first selected template is counted.
+                    SelectedItem = templates[i].name;
                     return true;
                 }
             return false;

@@ -116,6 +116,7 @@ namespace MobileSiteEditor
         {
             if (disposing)
             {
+                ftpSession.Close();
                 if (components != null) 
                 {
                     components.Dispose();
@@ -676,22 +677,28 @@ namespace MobileSiteEditor
 
             g = textServer.CreateGraphics();
             g.DrawRectangle(Pens.DarkGray, 0, 0, textServer.Width - 1, textServer.Height - 1);
+            g.Dispose();
 
             g = textUser.CreateGraphics();
             g.DrawRectangle(Pens.DarkGray, 0, 0, textUser.Width - 1, textUser.Height - 1);
+            g.Dispose();
 
             g = textPass.CreateGraphics();
             g.DrawRectangle(Pens.DarkGray, 0, 0, textPass.Width - 1, textPass.Height - 1);
+            g.Dispose();
 
             g = textLocalPath.CreateGraphics();
             g.DrawRectangle(Pens.DarkGray, 0, 0, textLocalPath.Width - 1, textLocalPath.Height - 1);
+            g.Dispose();
 
 
             g = textRemotePath.CreateGraphics();
             g.DrawRectangle(Pens.DarkGray, 0, 0, textRemotePath.Width - 1, textRemotePath.Height - 1);
+            g.Dispose();
 
             g = transferProgressBar.CreateGraphics();
             g.DrawRectangle(Pens.DarkGray, 0, 0, transferProgressBar.Width - 1, transferProgressBar.Height - 1);
+            g.Dispose();
            
 
 
@@ -760,23 +767,31 @@ namespace MobileSiteEditor
             item = new ListViewItem(new string[] {"..", ""}, 0);
             item.Tag = path;
             listViewLocal.Items.Add(item);
-            // Downloads are saved into the current directory, so it follows the listed folder.
-            Environment.CurrentDirectory = path;
-
-            foreach(string dir in Directory.GetDirectories(path))
+            try
             {
-                DirectoryInfo dinfo = new DirectoryInfo(dir);
-                item = new ListViewItem(new string[] {dinfo.Name, ""}, 0);
-                item.Tag = dir;
-                listViewLocal.Items.Add(item);
+                // Downloads are saved into the current directory, so it follows the listed folder.
+                Environment.CurrentDirectory = path;
+
+                foreach(string dir in Directory.GetDirectories(path))
+                {
+                    DirectoryInfo dinfo = new DirectoryInfo(dir);
+                    item = new ListViewItem(new string[] {dinfo.Name, ""}, 0);
+                    item.Tag = dir;
+                    listViewLocal.Items.Add(item);
+                }
+
+                foreach(string file in Directory.GetFiles(path))
+                {
+                    FileInfo finfo = new FileInfo(file);
+                    // File rows get no Tag. Upload and drag-drop treat a null Tag as a file.
+                    item = new ListViewItem(new string[] {finfo.Name, finfo.Length.ToString()}, 1);
+                    listViewLocal.Items.Add(item);
+                }
             }
-
-            foreach(string file in Directory.GetFiles(path))
+            catch (Exception ex)
             {
-                FileInfo finfo = new FileInfo(file);
-                // File rows get no Tag. Upload and drag-drop treat a null Tag as a file.
-                item = new ListViewItem(new string[] {finfo.Name, finfo.Length.ToString()}, 1);
-                listViewLocal.Items.Add(item);
+                // A folder that can't be listed, or that isn't there, keeps only the ".." row.
+                MsgBox.ShowError(ex.Message);
             }
 
 
@@ -910,9 +925,9 @@ namespace MobileSiteEditor
             {
                 NewFileNameForm newFileForm = new NewFileNameForm();
 
-                // The dialog result is not checked, so the name entered is used whatever way the
-                // dialog is closed.
-                newFileForm.ShowDialog();
+                // Only OK goes on with the name entered.
+                if (newFileForm.ShowDialog() != DialogResult.OK)
+                    return;
 
                 ftpSession.CurrentDirectory.CreateFile(newFileForm.FileName);
 
@@ -932,7 +947,8 @@ namespace MobileSiteEditor
             {
                 NewFileNameForm newFileForm = new NewFileNameForm();
 
-                newFileForm.ShowDialog();
+                if (newFileForm.ShowDialog() != DialogResult.OK)
+                    return;
 
                 object o = listViewRemote.SelectedItems[0].Tag;
 
@@ -1049,7 +1065,7 @@ namespace MobileSiteEditor
         {
             // Drags start only after the flag is armed by a mouse-down or a click.
             if (!lv2_mdown) return; //dont do anything
-            if ((int)e.Button == 2097152) return;
+            if (e.Button != MouseButtons.Left) return;
             string data = GetItemText(listViewRemote);
             if (data == "") return;
             listViewRemote.DoDragDrop(data, DragDropEffects.Copy | DragDropEffects.Move);
@@ -1100,7 +1116,7 @@ namespace MobileSiteEditor
         {
             
             if (!lv1_mdown) return; //dont do anything
-            if ((int)e.Button == 2097152) return;
+            if (e.Button != MouseButtons.Left) return;
             string data = GetItemText(listViewLocal);
             if (data == "") return;
             listViewLocal.DoDragDrop(data, DragDropEffects.Copy | DragDropEffects.Move);
@@ -1215,6 +1231,14 @@ namespace MobileSiteEditor
                             listViewLocal.SelectedItems[0].Text));
 
                 FillLocalListView(textLocalPath.Text);
+            }
+            catch (IOException ex)
+            {
+                MsgBox.ShowError(ex.Message);
+            }
+            catch (UnauthorizedAccessException ex)
+            {
+                MsgBox.ShowError(ex.Message);
             }
             catch {}
         }

@@ -792,7 +792,9 @@ namespace MobileSiteEditor
 						}
 						catch(Exception ex)
 						{
+							// A page that could not be deleted keeps its info folder and XHTML copy.
 							MsgBox.ShowError(ex.Message);
+							return;
 						}
 						string path=Path.Combine(Path.GetDirectoryName(SelectedNodePath),"info",Path.GetFileNameWithoutExtension(SelectedNodePath));
 						if(Directory.Exists(path))

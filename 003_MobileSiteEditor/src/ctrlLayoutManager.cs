@@ -391,6 +391,9 @@ namespace MobileSiteEditor
 		}
 		private void SetLayoutFile(string tempPath, string tempTxtFileName, string tempLayout)
 		{
+			// itemPath must already point at a template file, as set by LayoutFile. It is opened
+			// first, so that a missing template leaves the page and its info file as they were.
+			StreamReader sr = new StreamReader(this.itemPath);
 			// The info file holds the layout name on the first line and "NO" on the second.
 			StreamWriter sw = File.CreateText(tempPath + tempTxtFileName);
 			sw.AutoFlush = true;//Writes out not even calling close.
@@ -406,9 +409,6 @@ namespace MobileSiteEditor
 			if(File.Exists(ctrlFileManager.SelectedNodePath))
 					File.Delete(ctrlFileManager.SelectedNodePath);
 
-			// itemPath must already point at a template file, as set by LayoutFile, or the page
-			// has been deleted and cannot be rebuilt from it.
-			StreamReader sr = new StreamReader(this.itemPath);
 			StreamWriter sw1 = File.CreateText(ctrlFileManager.SelectedNodePath);
 			sw1.Write(sr.ReadToEnd());
 			sr.Close();

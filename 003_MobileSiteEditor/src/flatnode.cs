@@ -416,9 +416,9 @@ namespace MobileSiteEditor
                 }
 
 
-                // The stored second line is flipped: "NO" becomes "YES", and anything else,
-                // including a missing file, becomes "NO".
-                if (ReadLineStatus == "NO")
+                // The second line is written as the status asked for, "YES" or "NO", whatever
+                // was stored before.
+                if (status == "YES")
                 {
                     System.IO.StreamWriter srCreate;
                     srCreate = System.IO.File.CreateText(BlockFileName);

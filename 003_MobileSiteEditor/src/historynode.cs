@@ -130,13 +130,15 @@ namespace MobileSiteEditor
 
                 try
                 {
-                    // Any bad line (no '|' or a date that won't parse) throws and ends the loop,
-                    // so the entries after it are not listed. Entries already added stay.
+                    // A bad line (no '|' or a date that won't parse) is skipped, so the entries
+                    // after it are still listed.
                     for (int i = 0; i < this.tempArr.Length; i++)
                     {
                         string[] temparr = this.tempArr[i].Split('|');
 
-                        DateTime dt = DateTime.Parse(temparr[1]);
+                        DateTime dt;
+                        if (temparr.Length < 2 || !DateTime.TryParse(temparr[1], out dt))
+                            continue;
 
                          // Only the date parts are compared, so both ends of the range are
                          // inclusive for the whole day.
@@ -196,6 +198,8 @@ namespace MobileSiteEditor
             {
                 this.Height = linkLabel1.Height;
                 this.expanded = false;
+                for (int c = panel1.Controls.Count - 1; c >= 0; c--)
+                    panel1.Controls[c].Dispose();
                 panel1.Controls.Clear();
                 panel1.Height = 0;
             }
@@ -235,6 +239,8 @@ namespace MobileSiteEditor
                 {
                     this.Height = linkLabel1.Height;
                     this.expanded = false;
+                    for (int c = panel1.Controls.Count - 1; c >= 0; c--)
+                        panel1.Controls[c].Dispose();
                     panel1.Controls.Clear();
                     panel1.Height = 0;
                 }
