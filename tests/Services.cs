@@ -54,7 +54,7 @@ namespace Tests
                 new MobileSiteEditor.TeldevoWebServices.WJLoadDirectory().Dispose();
                 typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new[] { configuration });
             }
-            string app = Path.Combine(repository, "003_MobileSiteEditor", "bin", "Debug", "net48", "NewTest");
+            string app = Path.Combine(repository, "MobileSiteEditor", "bin", "Debug", "net48", "NewTest");
             if (!web)
             {
                 string directory = Path.Combine(repository, "stubs", "bin", "Debug", "net48", "TeldevoDirectory");
