@@ -340,8 +340,7 @@ private void lblClose_Click(object sender, System.EventArgs e)
 /// </summary>
 public void MouseEntered(object sender, System.EventArgs e)
 {
-	Label o = new Label();
-	o =(Label) sender;
+	Label o = (Label) sender;
 	o.Image = lblDummy.Image;
 }
 
@@ -349,10 +348,9 @@ public void MouseEntered(object sender, System.EventArgs e)
 /// Restores the normal image from the hidden lblDummy2, under the same Label-only rule as
 /// MouseEntered.
 /// </summary>
-public void MouseLeaveed(object sender, System.EventArgs e)
+public void MouseLeft(object sender, System.EventArgs e)
 {
-	Label o = new Label();
-	o = (Label) sender;
+	Label o = (Label) sender;
 	o.Image = lblDummy2.Image;
 }
 

@@ -58,8 +58,8 @@ namespace MobileSiteEditor
         public Label lblRefreshRemote;
         public Label lblRefreshLocal;
         public Label DeleteLocal;
-        bool lv1_mdown = false;
-        bool lv2_mdown = false;
+        bool localMouseDown = false;
+        bool remoteMouseDown = false;
 
         public UploadManager()
         {
@@ -279,8 +279,8 @@ namespace MobileSiteEditor
             this.Disconnect.Text = "Disconnect";
             this.Disconnect.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.Disconnect.Click += new System.EventHandler(this.Disconnect_Click);
-            this.Disconnect.MouseEnter += new System.EventHandler(this.MouseEntered1);
-            this.Disconnect.MouseLeave += new System.EventHandler(this.MouseLeaveed1);
+            this.Disconnect.MouseEnter += new System.EventHandler(this.MouseEntered);
+            this.Disconnect.MouseLeave += new System.EventHandler(this.MouseLeft);
             // 
             // Connect
             // 
@@ -293,8 +293,8 @@ namespace MobileSiteEditor
             this.Connect.Text = "Connect";
             this.Connect.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.Connect.Click += new System.EventHandler(this.Connect_Click);
-            this.Connect.MouseEnter += new System.EventHandler(this.MouseEntered1);
-            this.Connect.MouseLeave += new System.EventHandler(this.MouseLeaveed1);
+            this.Connect.MouseEnter += new System.EventHandler(this.MouseEntered);
+            this.Connect.MouseLeave += new System.EventHandler(this.MouseLeft);
             // 
             // label4
             // 
@@ -406,8 +406,8 @@ namespace MobileSiteEditor
             this.Reconnect.Text = "Reconnect";
             this.Reconnect.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.Reconnect.Click += new System.EventHandler(this.Reconnect_Click);
-            this.Reconnect.MouseEnter += new System.EventHandler(this.MouseEntered1);
-            this.Reconnect.MouseLeave += new System.EventHandler(this.MouseLeaveed1);
+            this.Reconnect.MouseEnter += new System.EventHandler(this.MouseEntered);
+            this.Reconnect.MouseLeave += new System.EventHandler(this.MouseLeft);
             // 
             // Abort
             // 
@@ -421,8 +421,8 @@ namespace MobileSiteEditor
             this.Abort.Text = "Abort";
             this.Abort.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.Abort.Click += new System.EventHandler(this.Abort_Click);
-            this.Abort.MouseEnter += new System.EventHandler(this.MouseEntered1);
-            this.Abort.MouseLeave += new System.EventHandler(this.MouseLeaveed1);
+            this.Abort.MouseEnter += new System.EventHandler(this.MouseEntered);
+            this.Abort.MouseLeave += new System.EventHandler(this.MouseLeft);
             // 
             // Upload
             // 
@@ -468,8 +468,8 @@ namespace MobileSiteEditor
             this.Rename.Text = "Rename";
             this.Rename.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.Rename.Click += new System.EventHandler(this.Rename_Click);
-            this.Rename.MouseEnter += new System.EventHandler(this.MouseEntered1);
-            this.Rename.MouseLeave += new System.EventHandler(this.MouseLeaveed1);
+            this.Rename.MouseEnter += new System.EventHandler(this.MouseEntered);
+            this.Rename.MouseLeave += new System.EventHandler(this.MouseLeft);
             // 
             // DeleteRemote
             // 
@@ -598,7 +598,7 @@ namespace MobileSiteEditor
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Upload Manager";
             this.TransparencyKey = System.Drawing.Color.DimGray;
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.UploadManager_Load);
             this.Controls.SetChildIndex(this.groupBoxConnect, 0);
             this.Controls.SetChildIndex(this.lblDummy, 0);
             this.Controls.SetChildIndex(this.lblDummy2, 0);
@@ -728,22 +728,6 @@ namespace MobileSiteEditor
             // TransferedPercentage goes straight into Position, so it must stay in 0 to 100, the
             // PositionMin and PositionMax set in the designer.
             transferProgressBar.Position = args.TransferedPercentage;
-        }
-
-        public void MouseEntered1(object sender, System.EventArgs e)
-        {
-            Label label1 = new Label();
-            label1 = (Label)sender;
-            // Hover swaps in lblDummy's image, and leaving swaps in lblDummy2's image, as a
-            // highlight for the text buttons.
-            label1.Image = lblDummy.Image;
-        }
-
-        public void MouseLeaveed1(object sender, System.EventArgs e)
-        {
-            Label label1 = new Label();
-            label1 = (Label)sender;
-            label1.Image = lblDummy2.Image;
         }
 
         private void Disconnect_Click(object sender, System.EventArgs e)
@@ -972,7 +956,7 @@ namespace MobileSiteEditor
         /// <summary>
         /// The form starts collapsed to the login panel and expands only on Connect.
         /// </summary>
-        private void Form1_Load(object sender, System.EventArgs e)
+        private void UploadManager_Load(object sender, System.EventArgs e)
         {
             lblClose.Left = this.Width - 30;
             hideBackPanel();
@@ -1042,8 +1026,8 @@ namespace MobileSiteEditor
             {
                 MsgBox.ShowError(ex.Message);
             }
-            lv2_mdown = false;
-            lv1_mdown = false;
+            remoteMouseDown = false;
+            localMouseDown = false;
         }
 
         private void groupBoxUpload_Enter(object sender, System.EventArgs e)
@@ -1064,7 +1048,7 @@ namespace MobileSiteEditor
         private void listViewRemote_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             // Drags start only after the flag is armed by a mouse-down or a click.
-            if (!lv2_mdown) return; //dont do anything
+            if (!remoteMouseDown) return; //dont do anything
             if (e.Button != MouseButtons.Left) return;
             string data = GetItemText(listViewRemote);
             if (data == "") return;
@@ -1098,8 +1082,8 @@ namespace MobileSiteEditor
             }
             // Both drag flags are cleared after a drop, so the next mouse move does not start a
             // new drag without a fresh press.
-            lv1_mdown = false;
-            lv2_mdown = false;
+            localMouseDown = false;
+            remoteMouseDown = false;
         }
 
 
@@ -1115,7 +1099,7 @@ namespace MobileSiteEditor
         private void listViewLocal_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             
-            if (!lv1_mdown) return; //dont do anything
+            if (!localMouseDown) return; //dont do anything
             if (e.Button != MouseButtons.Left) return;
             string data = GetItemText(listViewLocal);
             if (data == "") return;
@@ -1124,7 +1108,7 @@ namespace MobileSiteEditor
 
         private void listViewRemote_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            lv2_mdown = true;
+            remoteMouseDown = true;
         }
 
         private void listViewRemote_DoubleClick(object sender, System.EventArgs e)
@@ -1203,7 +1187,7 @@ namespace MobileSiteEditor
                         listViewLocal.SelectedItems[0].Text)))
                 listViewLocal_DoubleClick(sender, e);
             else
-                lv1_mdown = true;
+                localMouseDown = true;
         }
 
         private void lblRefreshRemote_Click(object sender, System.EventArgs e)
