@@ -178,30 +178,30 @@ namespace MobileSiteEditor
             int dHeight=this.Height;
             int arcSize=10;
 
-            RectangleF Rec = new RectangleF((float)xPos, (float)yPos, 
-                                    (float)dWidth, (float)dHeight);
+            RectangleF Rec = new RectangleF(xPos, yPos, 
+                                    dWidth, dHeight);
             RectangleF Arc = new RectangleF(Rec.Location, 
-                                     new SizeF((float)arcSize, (float)arcSize));
+                                     new SizeF(arcSize, arcSize));
 
             // Corners are added clockwise from the top-left so the arcs and lines join into one
             // closed outline.
             RoundedRect.AddArc(Arc, 180, 90);
-            RoundedRect.AddLine(xPos+Convert.ToInt32(arcSize/2), 
-                                                yPos, xPos+dWidth - Convert.ToInt32(arcSize/2), yPos);
+            RoundedRect.AddLine(xPos+arcSize/2, 
+                                                yPos, xPos+dWidth - arcSize/2, yPos);
 
             Arc.X = Rec.Right - arcSize;
             RoundedRect.AddArc(Arc, 270, 90);
             RoundedRect.AddLine(xPos+dWidth, 
-                            yPos+Convert.ToInt32(arcSize/2), xPos+dWidth, yPos+dHeight - Convert.ToInt32(arcSize/2));
+                            yPos+arcSize/2, xPos+dWidth, yPos+dHeight - arcSize/2);
 
             Arc.Y = Rec.Bottom - arcSize;
             RoundedRect.AddArc(Arc, 0, 90);
-            RoundedRect.AddLine(xPos+Convert.ToInt32(arcSize/2), yPos+dHeight, xPos+dWidth - Convert.ToInt32(arcSize/2), yPos+dHeight);
+            RoundedRect.AddLine(xPos+arcSize/2, yPos+dHeight, xPos+dWidth - arcSize/2, yPos+dHeight);
 
             Arc.X = Rec.Left;
             RoundedRect.AddArc(Arc, 90, 90);
             RoundedRect.AddLine(xPos, 
-                                 yPos+Convert.ToInt32(arcSize/2), xPos, yPos+dHeight - Convert.ToInt32(arcSize/2));
+                                 yPos+arcSize/2, xPos, yPos+dHeight - arcSize/2);
 
             g.SetClip(RoundedRect, CombineMode.Replace);
             RoundedRect.Dispose();

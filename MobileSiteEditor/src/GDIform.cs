@@ -77,16 +77,16 @@ namespace MobileSiteEditor
 		{
 			Graphics g = e.Graphics;
 
-			System.Drawing.Pen myGreenPen = new System.Drawing.Pen(Color.DarkGray, 1F);
+			System.Drawing.Pen framePen = new System.Drawing.Pen(Color.DarkGray, 1F);
 			// Outer frame is inset by 2 so the 1-pixel right and bottom edges stay inside the
 			// form. For the 256x266 client this draws 254x264 with 7-pixel corner radii.
-			DrawRoundedRectangle(e.Graphics, myGreenPen, 0, 0, base.Width - 2, base.Height - 2, 14);
-			myGreenPen.Dispose();
+			DrawRoundedRectangle(e.Graphics, framePen, 0, 0, base.Width - 2, base.Height - 2, 14);
+			framePen.Dispose();
 
-			myGreenPen = new Pen(Color.White, 1F);
+			framePen = new Pen(Color.White, 1F);
 			// Starts at y=29, just below the 28-pixel title band drawn by the first call.
-			DrawRoundedRectangle1(e.Graphics, myGreenPen, 1, 29, base.Width - 4, base.Height - 4, 12);
-			myGreenPen.Dispose();
+			DrawRoundedRectangle1(e.Graphics, framePen, 1, 29, base.Width - 4, base.Height - 4, 12);
+			framePen.Dispose();
 		}
 
 		public void DrawRoundedRectangle1(Graphics objGraphics, Pen objPen, int m_intxAxis, int m_intyAxis, int m_intWidth, int m_intHeight, int m_diameter)
@@ -103,21 +103,21 @@ namespace MobileSiteEditor
 			objGraphics.DrawLine(objPen, m_intxAxis, m_intyAxis, m_intxAxis + m_intWidth, m_intyAxis);
 			gp.AddLine(m_intxAxis, m_intyAxis, m_intxAxis + m_intWidth, m_intyAxis);
 
-			objGraphics.DrawLine(objPen, m_intxAxis + m_intWidth, m_intyAxis + 28, m_intxAxis + m_intWidth, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2) - 28);
-			gp.AddLine(m_intxAxis + m_intWidth, m_intyAxis + 28, m_intxAxis + m_intWidth, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2) - 28);
+			objGraphics.DrawLine(objPen, m_intxAxis + m_intWidth, m_intyAxis + 28, m_intxAxis + m_intWidth, m_intyAxis + m_intHeight - m_diameter / 2 - 28);
+			gp.AddLine(m_intxAxis + m_intWidth, m_intyAxis + 28, m_intxAxis + m_intWidth, m_intyAxis + m_intHeight - m_diameter / 2 - 28);
 
 			m_Arc.Y = m_RecRectangle.Bottom - m_diameter;
 			objGraphics.DrawArc(objPen, m_Arc, 0, 90);
 			gp.AddArc(m_Arc, 0, 90);
 
-			objGraphics.DrawLine(objPen, m_intxAxis + Convert.ToInt32(m_diameter / 2), m_intyAxis + m_intHeight, m_intxAxis + m_intWidth - Convert.ToInt32(m_diameter / 2), m_intyAxis + m_intHeight);
-			gp.AddLine(m_intxAxis + Convert.ToInt32(m_diameter / 2), m_intyAxis + m_intHeight, m_intxAxis + m_intWidth - Convert.ToInt32(m_diameter / 2), m_intyAxis + m_intHeight);
+			objGraphics.DrawLine(objPen, m_intxAxis + m_diameter / 2, m_intyAxis + m_intHeight, m_intxAxis + m_intWidth - m_diameter / 2, m_intyAxis + m_intHeight);
+			gp.AddLine(m_intxAxis + m_diameter / 2, m_intyAxis + m_intHeight, m_intxAxis + m_intWidth - m_diameter / 2, m_intyAxis + m_intHeight);
 
 			m_Arc.X = m_RecRectangle.Left;
 			objGraphics.DrawArc(objPen, m_Arc, 90, 90);
 			gp.AddArc(m_Arc, 90, 90);
-			objGraphics.DrawLine(objPen, m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2) - 28);
-			gp.AddLine(m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2) - 28);
+			objGraphics.DrawLine(objPen, m_intxAxis, m_intyAxis + m_diameter / 2, m_intxAxis, m_intyAxis + m_intHeight - m_diameter / 2 - 28);
+			gp.AddLine(m_intxAxis, m_intyAxis + m_diameter / 2, m_intxAxis, m_intyAxis + m_intHeight - m_diameter / 2 - 28);
 			gp.Dispose();
 		}
 
@@ -130,32 +130,31 @@ namespace MobileSiteEditor
 			System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
 
 			// Set the color and construct a Brush
-			System.Drawing.Color penColor = Color.FromArgb(240, 241, 237);
-			System.Drawing.SolidBrush myPen = new System.Drawing.SolidBrush(penColor);
+			System.Drawing.Color bodyColor = Color.FromArgb(240, 241, 237);
+			System.Drawing.SolidBrush bodyBrush = new System.Drawing.SolidBrush(bodyColor);
 
 			System.Drawing.RectangleF m_RecRectangle = new System.Drawing.RectangleF(m_intxAxis, m_intyAxis, m_intWidth, m_intHeight);
 			System.Drawing.RectangleF m_Arc = new RectangleF(m_RecRectangle.Location, new SizeF(m_diameter, m_diameter));
 			objGraphics.DrawArc(objPen, m_Arc, 180, 90);
 			gp.AddArc(m_Arc, 180, 90);
 
-			// Convert.ToInt32 sees an already-truncated integer quotient, so an odd diameter loses
-			// a pixel: 13 gives 6.
-			objGraphics.DrawLine(objPen, m_intxAxis + Convert.ToInt32(m_diameter / 2), m_intyAxis, m_intxAxis + m_intWidth - Convert.ToInt32(m_diameter / 2), m_intyAxis);
-			gp.AddLine(m_intxAxis + Convert.ToInt32(m_diameter / 2), m_intyAxis, m_intxAxis + m_intWidth - Convert.ToInt32(m_diameter / 2), m_intyAxis);
+			// The integer quotient drops the half pixel of an odd diameter: 13 gives 6.
+			objGraphics.DrawLine(objPen, m_intxAxis + m_diameter / 2, m_intyAxis, m_intxAxis + m_intWidth - m_diameter / 2, m_intyAxis);
+			gp.AddLine(m_intxAxis + m_diameter / 2, m_intyAxis, m_intxAxis + m_intWidth - m_diameter / 2, m_intyAxis);
 
 			m_Arc.X = m_RecRectangle.Right - m_diameter;
 			objGraphics.DrawArc(objPen, m_Arc, 270, 90);
 			gp.AddArc(m_Arc, 270, 90);
 
 			// 28 is the title band height; the band's lower edge is the line at y+28.
-			objGraphics.DrawLine(objPen, m_intxAxis + m_intWidth, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis + m_intWidth, m_intyAxis + 28);
-			gp.AddLine(m_intxAxis + m_intWidth, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis + m_intWidth, m_intyAxis + 28);
+			objGraphics.DrawLine(objPen, m_intxAxis + m_intWidth, m_intyAxis + m_diameter / 2, m_intxAxis + m_intWidth, m_intyAxis + 28);
+			gp.AddLine(m_intxAxis + m_intWidth, m_intyAxis + m_diameter / 2, m_intxAxis + m_intWidth, m_intyAxis + 28);
 			objGraphics.DrawLine(objPen, m_intxAxis + m_intWidth, m_intyAxis + 28, m_intxAxis, m_intyAxis + 28);
 			gp.AddLine(m_intxAxis + m_intWidth , m_intyAxis + 28, m_intxAxis , m_intyAxis + 28);
-			objGraphics.DrawLine(objPen, m_intxAxis, m_intyAxis + 28, m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2));
-			gp.AddLine(m_intxAxis, m_intyAxis + 28, m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2));
+			objGraphics.DrawLine(objPen, m_intxAxis, m_intyAxis + 28, m_intxAxis, m_intyAxis + m_diameter / 2);
+			gp.AddLine(m_intxAxis, m_intyAxis + 28, m_intxAxis, m_intyAxis + m_diameter / 2);
 
-			objGraphics.DrawLine(objPen, m_intxAxis + m_intWidth, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis + m_intWidth, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2));
+			objGraphics.DrawLine(objPen, m_intxAxis + m_intWidth, m_intyAxis + m_diameter / 2, m_intxAxis + m_intWidth, m_intyAxis + m_intHeight - m_diameter / 2);
 
 			Color[] colors = new Color[1];
 			System.Drawing.Drawing2D.PathGradientBrush pthGrBrush = new System.Drawing.Drawing2D.PathGradientBrush(gp);
@@ -169,21 +168,21 @@ namespace MobileSiteEditor
 			gp.Reset();
 
 
-			objGraphics.DrawLine(objPen, m_intxAxis + m_intWidth, m_intyAxis + Convert.ToInt32(m_diameter / 2) + 28, m_intxAxis + m_intWidth, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2) - 28);
-			gp.AddLine(m_intxAxis + m_intWidth, m_intyAxis + Convert.ToInt32(m_diameter / 2) + 28, m_intxAxis + m_intWidth, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2) - 28);
+			objGraphics.DrawLine(objPen, m_intxAxis + m_intWidth, m_intyAxis + m_diameter / 2 + 28, m_intxAxis + m_intWidth, m_intyAxis + m_intHeight - m_diameter / 2 - 28);
+			gp.AddLine(m_intxAxis + m_intWidth, m_intyAxis + m_diameter / 2 + 28, m_intxAxis + m_intWidth, m_intyAxis + m_intHeight - m_diameter / 2 - 28);
 
 			m_Arc.Y = m_RecRectangle.Bottom - m_diameter;
 			objGraphics.DrawArc(objPen, m_Arc, 0, 90);
 			gp.AddArc(m_Arc, 0, 90);
 
-			objGraphics.DrawLine(objPen, m_intxAxis + Convert.ToInt32(m_diameter / 2), m_intyAxis + m_intHeight, m_intxAxis + m_intWidth - Convert.ToInt32(m_diameter / 2), m_intyAxis + m_intHeight);
-			gp.AddLine(m_intxAxis + Convert.ToInt32(m_diameter / 2), m_intyAxis + m_intHeight, m_intxAxis + m_intWidth - Convert.ToInt32(m_diameter / 2), m_intyAxis + m_intHeight);
+			objGraphics.DrawLine(objPen, m_intxAxis + m_diameter / 2, m_intyAxis + m_intHeight, m_intxAxis + m_intWidth - m_diameter / 2, m_intyAxis + m_intHeight);
+			gp.AddLine(m_intxAxis + m_diameter / 2, m_intyAxis + m_intHeight, m_intxAxis + m_intWidth - m_diameter / 2, m_intyAxis + m_intHeight);
 
 			m_Arc.X = m_RecRectangle.Left;
 			objGraphics.DrawArc(objPen, m_Arc, 90, 90);
 			gp.AddArc(m_Arc, 90, 90);
-			objGraphics.DrawLine(objPen, m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2));
-			gp.AddLine(m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intxAxis, m_intyAxis + m_intHeight - Convert.ToInt32(m_diameter / 2));
+			objGraphics.DrawLine(objPen, m_intxAxis, m_intyAxis + m_diameter / 2, m_intxAxis, m_intyAxis + m_intHeight - m_diameter / 2);
+			gp.AddLine(m_intxAxis, m_intyAxis + m_diameter / 2, m_intxAxis, m_intyAxis + m_intHeight - m_diameter / 2);
 
 			objGraphics.DrawLine(objPen, m_intxAxis, m_intyAxis + 28, m_intxAxis + m_intWidth, m_intyAxis + 28);
 			gp.AddLine(m_intxAxis, m_intyAxis + 28, m_intxAxis + m_intWidth, m_intyAxis + 28);
@@ -192,9 +191,9 @@ namespace MobileSiteEditor
 			// closed before it is filled.
 			gp.CloseFigure();
 
-			objGraphics.FillPath(myPen, gp);
+			objGraphics.FillPath(bodyBrush, gp);
 			pthGrBrush.Dispose();
-			myPen.Dispose();
+			bodyBrush.Dispose();
 			gp.Dispose();
 		}
 
@@ -205,8 +204,8 @@ namespace MobileSiteEditor
 			// title band.
 			System.Drawing.RectangleF m_RecRectangle = new System.Drawing.RectangleF(m_intxAxis, m_intyAxis, m_intWidth, m_intHeight - 28);
 			System.Drawing.RectangleF m_Arc = new RectangleF(m_RecRectangle.Location, new SizeF(m_diameter, m_diameter));
-			objGraphics.FillRectangle(objBrush, m_intxAxis + Convert.ToInt32(m_diameter / 2), m_intyAxis, m_intWidth - Convert.ToInt32(m_diameter), m_intHeight - 28);
-			objGraphics.FillRectangle(objBrush, m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intWidth, (m_intHeight - 28) - Convert.ToInt32(m_diameter));
+			objGraphics.FillRectangle(objBrush, m_intxAxis + m_diameter / 2, m_intyAxis, m_intWidth - m_diameter, m_intHeight - 28);
+			objGraphics.FillRectangle(objBrush, m_intxAxis, m_intyAxis + m_diameter / 2, m_intWidth, (m_intHeight - 28) - m_diameter);
 			objGraphics.FillEllipse(objBrush, m_Arc);
 
 			m_Arc.X = m_RecRectangle.Right - m_diameter;
@@ -226,8 +225,8 @@ namespace MobileSiteEditor
 			objGraphics.SmoothingMode = SmoothingMode.HighQuality;
 			System.Drawing.RectangleF m_RecRectangle = new System.Drawing.RectangleF(m_intxAxis, m_intyAxis, m_intWidth, m_intHeight);
 			System.Drawing.RectangleF m_Arc = new RectangleF(m_RecRectangle.Location, new SizeF(m_diameter, m_diameter));
-			objGraphics.FillRectangle(objBrush, m_intxAxis + Convert.ToInt32(m_diameter / 2), m_intyAxis, m_intWidth - Convert.ToInt32(m_diameter), m_intHeight);
-			objGraphics.FillRectangle(objBrush, m_intxAxis, m_intyAxis + Convert.ToInt32(m_diameter / 2), m_intWidth, m_intHeight - Convert.ToInt32(m_diameter));
+			objGraphics.FillRectangle(objBrush, m_intxAxis + m_diameter / 2, m_intyAxis, m_intWidth - m_diameter, m_intHeight);
+			objGraphics.FillRectangle(objBrush, m_intxAxis, m_intyAxis + m_diameter / 2, m_intWidth, m_intHeight - m_diameter);
 			objGraphics.FillEllipse(objBrush, m_Arc);
 
 			m_Arc.X = m_RecRectangle.Right - m_diameter;
