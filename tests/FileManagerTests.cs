@@ -166,7 +166,7 @@ namespace Tests
 
                     site.Select("pics");
                     Ui.On<NewFolder>(f => { Ui.Type(f, "txtName", "sub"); Ui.Click(f, "btnOK"); });
-                    Ui.Call(site.Files, "AddFolder_Click_1", null, EventArgs.Empty);
+                    Ui.Call(site.Files, "AddFolder_Click", null, EventArgs.Empty);
                     Assert.Equal(new[] { "demo", "index.html", "pics", "sub" }, site.Rows);
 
                     site.Select("sub");

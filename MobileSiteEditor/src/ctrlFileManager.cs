@@ -140,7 +140,7 @@ namespace MobileSiteEditor
 			// 
 			this.AddFolder.Index = 0;
 			this.AddFolder.Text = "Add Subfolder";
-			this.AddFolder.Click += new System.EventHandler(this.AddFolder_Click_1);
+			this.AddFolder.Click += new System.EventHandler(this.AddFolder_Click);
 			// 
 			// DeleteFolder
 			// 
@@ -318,7 +318,7 @@ namespace MobileSiteEditor
 			this.Controls.Add(this.pnlTree);
 			this.Name = "ctrlFileManager";
 			this.Size = new System.Drawing.Size(192, 360);
-			this.Load += new System.EventHandler(this.Form1_Load);
+			this.Load += new System.EventHandler(this.ctrlFileManager_Load);
 			this.pnlUp.ResumeLayout(false);
 			this.ResumeLayout(false);
 
@@ -333,7 +333,7 @@ namespace MobileSiteEditor
 		/// <summary>
 		/// Loading the control starts with no project and resets the row counter.
 		/// </summary>
-		private void Form1_Load(object sender, System.EventArgs e)
+		private void ctrlFileManager_Load(object sender, System.EventArgs e)
 		{
 			string _path="";
 			ProjectPath=_path;
@@ -443,7 +443,7 @@ namespace MobileSiteEditor
 			}
 		}
 
-		private void AddNewFolder2_Click(object sender, System.EventArgs e)
+		private void AddNewFolder_Click(object sender, System.EventArgs e)
 		{
 			NewFolder nf=new NewFolder();
 			if(nf.ShowDialog()==DialogResult.OK)
@@ -464,9 +464,9 @@ namespace MobileSiteEditor
 			}
 		}
 
-		private void AddFolder_Click_1(object sender, System.EventArgs e)
+		private void AddFolder_Click(object sender, System.EventArgs e)
 		{
-			this.AddNewFolder2_Click(this,e);
+			this.AddNewFolder_Click(this,e);
 		}
 
 		/// <summary>
@@ -496,20 +496,20 @@ namespace MobileSiteEditor
 						anode.Location=new Point(level*10,count*anode.Height);
 						anode.Width=this.Width-(level*10);
 						anode.linktext=Path.GetFileName(_path);
-						anode.linkimage=(Image)imageList1.Images[3];
+						anode.linkimage=imageList1.Images[3];
 						anode.IsFolder=true;
 						if(Collapsed.Contains(_path))
 						{
 							anode.Open=false;
-							anode.linkimage2=(Image)imageListPlusMinus.Images[0];//"+";
+							anode.plusminusimage=imageListPlusMinus.Images[0];//"+";
 						}
 						else
 						{
 							anode.Open=true;
-							anode.linkimage2=(Image)imageListPlusMinus.Images[1];//"-";
+							anode.plusminusimage=imageListPlusMinus.Images[1];//"-";
 						}
 						anode.Path=_path;
-						anode.Anchor=(AnchorStyles)(AnchorStyles.Left|AnchorStyles.Top|AnchorStyles.Right);
+						anode.Anchor=AnchorStyles.Left|AnchorStyles.Top|AnchorStyles.Right;
 						anode.Collapse+=new flatnode.CollapseHandler(this.CollapseFolder);
 						anode.Selected+=new flatnode.SelectHandler(this.SelectNode);
 						anode.ContextMenu=FolderMenu;
@@ -540,12 +540,12 @@ namespace MobileSiteEditor
 										// The index page gets its own icon. An image extension
 										// then overrides whatever icon was set before.
 										if(Path.GetFileName(path)==Global.IndexPage)
-											fileNode.linkimage=(Image)imageList1.Images[9];
+											fileNode.linkimage=imageList1.Images[9];
 										if(ext==".gif" || ext ==".jpg" || ext ==".jpeg" || ext ==".bmp")
-											fileNode.linkimage=(Image)imageList1.Images[10];
+											fileNode.linkimage=imageList1.Images[10];
 										fileNode.Width=this.Width-(level*10)-10;
 										fileNode.Path=Path.Combine(_path,fileNode.linktext);
-										fileNode.Anchor=(AnchorStyles)(AnchorStyles.Left|AnchorStyles.Top|AnchorStyles.Right);
+										fileNode.Anchor=AnchorStyles.Left|AnchorStyles.Top|AnchorStyles.Right;
 										fileNode.Selected+=new flatnode.SelectHandler(this.SelectNode);
 										fileNode.ContextMenu=FileManagerMenu;
 										fileNode.Blocked=CheckBlocked(Path.Combine(_path,fileNode.linktext));
@@ -553,9 +553,9 @@ namespace MobileSiteEditor
 										// paths with no flag file this is always the unlocked
 										// image.
 										if(fileNode.Blocked)
-											fileNode.BlockImage=(Image)fileNode.imageList2.Images[1];
+											fileNode.BlockImage=fileNode.imageList2.Images[1];
 										else
-											fileNode.BlockImage=(Image)fileNode.imageList2.Images[0];
+											fileNode.BlockImage=fileNode.imageList2.Images[0];
 										pnlTree.Controls.Add(fileNode);
 									}
 								}
@@ -577,7 +577,7 @@ namespace MobileSiteEditor
 						}
 						else
 						{
-							anode.linkimage=(Image)imageList1.Images[4];
+							anode.linkimage=imageList1.Images[4];
 						}
 					}
 				}
@@ -611,7 +611,7 @@ namespace MobileSiteEditor
 					SelectedNode.ContextMenu=FolderMenu;
 				}
 				DeselectOthers();
-				Global.app.stbStatus.Panels[0].Text=SelectedNodePath.ToString();
+				Global.app.stbStatus.Panels[0].Text=SelectedNodePath;
 			}
 			catch(Exception ex)
 			{
@@ -654,12 +654,7 @@ namespace MobileSiteEditor
 				blocked=sr.ReadLine();
 				sr.Close();
 				if(blocked=="YES")
-				{
-					if(Path.GetExtension(FilePath).ToLower()==".html")
-						return true;
-					else
-						return true;
-				}
+					return true;
 				else
 					return false;
 			}
@@ -973,9 +968,7 @@ namespace MobileSiteEditor
 
 		private void PublishFile(string file)
 		{
-			bool isDir=false;
 			bool isImage=false;
-			isDir=CheckBlocked(file);
 
 			try
 			{
@@ -1076,7 +1069,7 @@ namespace MobileSiteEditor
 			if(ProjectPath=="")
 				MsgBox.ShowError("No Project Opened");
 			else
-				AddNewFolder2_Click(this,e);		
+				AddNewFolder_Click(this,e);		
 		}
 
 		private void FileManagerMenu_Popup(object sender, System.EventArgs e)

@@ -71,7 +71,7 @@ namespace MobileSiteEditor
 			_indentLevel = 0;
 			_next = null;
 		}
-		public flatnode(string Tname,string Tpath,bool Tblocked,bool Tisedited,bool Tisroot,bool Tforf,string Ttemplatename,string Ttemplatepath, flatnode Tparent,int Tindentlevel,flatnode Tnext )
+		public flatnode(string Tname,string Tpath,bool Tblocked,bool Tisedited,bool Tisroot,bool Tisfolder,string Ttemplatename,string Ttemplatepath, flatnode Tparent,int Tindentlevel,flatnode Tnext )
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
@@ -79,7 +79,7 @@ namespace MobileSiteEditor
 			this._name = Tname;
 			this._path = Tpath;
 			this._blocked = Tblocked;
-			this._IsFolder = Tforf;
+			this._IsFolder = Tisfolder;
 			this._isRoot=Tisroot;
             this._isEdited = Tisedited;
 			this._templateName = Ttemplatename;
@@ -312,7 +312,7 @@ namespace MobileSiteEditor
                     if (this.Open)
                     {
                         this.linkimage = imageList1.Images[0];
-                        this.linkimage2 = imageList1.Images[3];
+                        this.plusminusimage = imageList1.Images[3];
                         ctrlFileManager.Collapsed.Add(this.Path);
                         this.Open = false;
                         TemplateArgs t = new TemplateArgs(this.Path, LayoutType.TEXT);
@@ -323,7 +323,7 @@ namespace MobileSiteEditor
                     else
                     {
                         this.linkimage = imageList1.Images[1];
-                        this.linkimage2 = imageList1.Images[2];
+                        this.plusminusimage = imageList1.Images[2];
                         ctrlFileManager.Collapsed.Remove(this.Path);
                         this.Open = true;
                         TemplateArgs t2 = new TemplateArgs(this.Path, LayoutType.TEXT);
@@ -394,7 +394,7 @@ namespace MobileSiteEditor
                 _blocked = true;
             string BlockFileName;
             string ReadLineStatus = "";
-            string ReadLineIsRoot = "TEXT";
+            string ReadLineLayout = "TEXT";
 
             // The lock record lives at <page folder>\info\<page name>\<page name>.txt, e.g.
             // C:\site\index.html gives C:\site\info\index\index.txt. It is built from the selected
@@ -410,7 +410,7 @@ namespace MobileSiteEditor
                     System.IO.StreamReader srreader1 = new System.IO.StreamReader(BlockFileName);
                     // The first line is kept as read, or "TEXT" if there is no file. Only the
                     // second line holds the lock state.
-                    ReadLineIsRoot = srreader1.ReadLine();
+                    ReadLineLayout = srreader1.ReadLine();
                     ReadLineStatus = srreader1.ReadLine();
                     srreader1.Close();
                 }
@@ -423,7 +423,7 @@ namespace MobileSiteEditor
                     System.IO.StreamWriter srCreate;
                     srCreate = System.IO.File.CreateText(BlockFileName);
                     srCreate.AutoFlush = true;
-                    srCreate.WriteLine(ReadLineIsRoot);
+                    srCreate.WriteLine(ReadLineLayout);
                     srCreate.WriteLine("YES");
                     srCreate.Close();
                 }
@@ -432,7 +432,7 @@ namespace MobileSiteEditor
                     System.IO.StreamWriter srCreate;
                     srCreate = System.IO.File.CreateText(BlockFileName);
                     srCreate.AutoFlush = true;
-                    srCreate.WriteLine(ReadLineIsRoot);
+                    srCreate.WriteLine(ReadLineLayout);
                     srCreate.WriteLine("NO");
 
                     srCreate.Close();
@@ -487,7 +487,7 @@ namespace MobileSiteEditor
 				this.lblIcon.Image = value ;
 			}
 		}
-		public Image linkimage2
+		public Image plusminusimage
 		{
 			get
 			{
