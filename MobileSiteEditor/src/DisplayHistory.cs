@@ -295,57 +295,57 @@ namespace MobileSiteEditor
 					hn5.SelectPage		+= new historynode.SelectPageHandler(History_SelectPage);
 					hn5.Top				= 0;
 
-					historynode hn5_0 = new historynode();
-					hn5_0.Expand			+= new historynode.ExpandHandler(History_Expand);
-					hn5_0.SelectNode		+= new historynode.SelectHandler(Node_SelectNode);
-					hn5_0.SelectPage		+= new historynode.SelectPageHandler(History_SelectPage);
-					hn5_0.StartDate		= dtNow.Subtract(TimeSpan.Parse("4"));
-					hn5_0.EndDate			= dtNow.Subtract(TimeSpan.Parse("4"));
-					hn5_0.Top				= hn5.Height + 1;
-					hn5_0.LinkText		= "Monday";
+					historynode hn05 = new historynode();
+					hn05.Expand			+= new historynode.ExpandHandler(History_Expand);
+					hn05.SelectNode		+= new historynode.SelectHandler(Node_SelectNode);
+					hn05.SelectPage		+= new historynode.SelectPageHandler(History_SelectPage);
+					hn05.StartDate		= dtNow.Subtract(TimeSpan.Parse("4"));
+					hn05.EndDate			= dtNow.Subtract(TimeSpan.Parse("4"));
+					hn05.Top				= hn5.Height + 1;
+					hn05.LinkText		= "Monday";
 
-					historynode hn0_7		= new historynode();
-					hn0_7.Expand			+= new historynode.ExpandHandler(History_Expand);
-					hn0_7.SelectNode		+= new historynode.SelectHandler(Node_SelectNode);
-					hn0_7.SelectPage		+= new historynode.SelectPageHandler(History_SelectPage);
-					hn0_7.StartDate		= dtNow.Subtract(TimeSpan.Parse("3"));
-					hn0_7.EndDate			= dtNow.Subtract(TimeSpan.Parse("3"));
-					hn0_7.Top				= (hn5.Height + hn5_0.Height + 1);
-					hn0_7.LinkText		= "Tuesday";
+					historynode hn04		= new historynode();
+					hn04.Expand			+= new historynode.ExpandHandler(History_Expand);
+					hn04.SelectNode		+= new historynode.SelectHandler(Node_SelectNode);
+					hn04.SelectPage		+= new historynode.SelectPageHandler(History_SelectPage);
+					hn04.StartDate		= dtNow.Subtract(TimeSpan.Parse("3"));
+					hn04.EndDate			= dtNow.Subtract(TimeSpan.Parse("3"));
+					hn04.Top				= (hn5.Height + hn05.Height + 1);
+					hn04.LinkText		= "Tuesday";
 
-					historynode hn0_6		= new historynode();
-					hn0_6.Expand			+= new historynode.ExpandHandler(History_Expand);
-					hn0_6.SelectNode		+= new historynode.SelectHandler(Node_SelectNode);
-					hn0_6.SelectPage		+= new historynode.SelectPageHandler(History_SelectPage);
-					hn0_6.StartDate		= dtNow.Subtract(TimeSpan.Parse("2"));
-					hn0_6.EndDate			= dtNow.Subtract(TimeSpan.Parse("2"));
-					hn0_6.Top				= (hn5.Height + hn5_0.Height + hn0_7.Height + 1);
-					hn0_6.LinkText		= "Wednesday";
+					historynode hn03		= new historynode();
+					hn03.Expand			+= new historynode.ExpandHandler(History_Expand);
+					hn03.SelectNode		+= new historynode.SelectHandler(Node_SelectNode);
+					hn03.SelectPage		+= new historynode.SelectPageHandler(History_SelectPage);
+					hn03.StartDate		= dtNow.Subtract(TimeSpan.Parse("2"));
+					hn03.EndDate			= dtNow.Subtract(TimeSpan.Parse("2"));
+					hn03.Top				= (hn5.Height + hn05.Height + hn04.Height + 1);
+					hn03.LinkText		= "Wednesday";
 
-					historynode hn0_5		= new historynode();
-					hn0_5.Expand			+= new historynode.ExpandHandler(History_Expand);
-					hn0_5.SelectNode		+= new historynode.SelectHandler(Node_SelectNode);
-					hn0_5.SelectPage		+= new historynode.SelectPageHandler(History_SelectPage);
-					hn0_5.StartDate		= dtNow.Subtract(TimeSpan.Parse("1"));
-					hn0_5.EndDate			= dtNow.Subtract(TimeSpan.Parse("1"));
-					hn0_5.Top				= (hn5.Height + hn5_0.Height + hn0_7.Height + hn0_6.Height + 1);
-					hn0_5.LinkText		= "Thursday";
+					historynode hn02		= new historynode();
+					hn02.Expand			+= new historynode.ExpandHandler(History_Expand);
+					hn02.SelectNode		+= new historynode.SelectHandler(Node_SelectNode);
+					hn02.SelectPage		+= new historynode.SelectPageHandler(History_SelectPage);
+					hn02.StartDate		= dtNow.Subtract(TimeSpan.Parse("1"));
+					hn02.EndDate			= dtNow.Subtract(TimeSpan.Parse("1"));
+					hn02.Top				= (hn5.Height + hn05.Height + hn04.Height + hn03.Height + 1);
+					hn02.LinkText		= "Thursday";
 
-					historynode hn0_4		= new historynode();
-					hn0_4.Expand			+= new historynode.ExpandHandler(History_Expand);
-					hn0_4.SelectNode			+= new historynode.SelectHandler(Node_SelectNode);
-					hn0_4.SelectPage			+= new historynode.SelectPageHandler(History_SelectPage);
-					hn0_4.StartDate		= dtNow.Subtract(TimeSpan.Parse("0"));
-					hn0_4.EndDate			= dtNow;
-					hn0_4.Top				= (hn5.Height + hn5_0.Height + hn0_7.Height + hn0_6.Height +	hn0_5.Height + 1);
-					hn0_4.LinkText		= "Today";
+					historynode hn01		= new historynode();
+					hn01.Expand			+= new historynode.ExpandHandler(History_Expand);
+					hn01.SelectNode			+= new historynode.SelectHandler(Node_SelectNode);
+					hn01.SelectPage			+= new historynode.SelectPageHandler(History_SelectPage);
+					hn01.StartDate		= dtNow.Subtract(TimeSpan.Parse("0"));
+					hn01.EndDate			= dtNow;
+					hn01.Top				= (hn5.Height + hn05.Height + hn04.Height + hn03.Height +	hn02.Height + 1);
+					hn01.LinkText		= "Today";
 
 					this.pnlContainer.Controls.Add(hn5);
-					this.pnlContainer.Controls.Add(hn5_0);
-					this.pnlContainer.Controls.Add(hn0_7);
-					this.pnlContainer.Controls.Add(hn0_6);
-					this.pnlContainer.Controls.Add(hn0_5);
-					this.pnlContainer.Controls.Add(hn0_4);
+					this.pnlContainer.Controls.Add(hn05);
+					this.pnlContainer.Controls.Add(hn04);
+					this.pnlContainer.Controls.Add(hn03);
+					this.pnlContainer.Controls.Add(hn02);
+					this.pnlContainer.Controls.Add(hn01);
 					iNodeCount			= 7;
 					break;
 				}
@@ -540,7 +540,7 @@ namespace MobileSiteEditor
             // is shown and the nodes are still built.
             ModifyHistoryFile();
 
-			int iCount			= GetNodesCount();
+			GetNodesCount();
 		}
 
 		// event handler for expand event
@@ -610,7 +610,7 @@ namespace MobileSiteEditor
                 // Lines are split on '\n' only. Each line is expected to hold '|'-separated fields
                 // with a date in the second field.
                 string[] arrLines = sOldFile.Split('\n');
-                string Date = "14";
+                string MaxAgeDays = "14";
                 string[] arrString;
 
                 // The reader is closed before the delete, because the open stream would keep the
@@ -640,7 +640,7 @@ namespace MobileSiteEditor
                             oSr.WriteLine(arrLines[i]);
 
                         //if the date isn't older than 14 days then write it to the file
-                        else if (datetime.Date >= System.DateTime.Now.Subtract(TimeSpan.Parse(Date)))
+                        else if (datetime.Date >= System.DateTime.Now.Subtract(TimeSpan.Parse(MaxAgeDays)))
                             oSr.WriteLine(arrLines[i]);
                     }
                 }

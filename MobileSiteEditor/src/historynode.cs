@@ -7,7 +7,7 @@ namespace MobileSiteEditor
 {
 	public class historynode : System.Windows.Forms.UserControl
 	{
-        private String[] tempArr;
+        private String[] historyLines;
         private System.Windows.Forms.LinkLabel linkLabel1;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.ToolTip toolTip1;
@@ -100,7 +100,7 @@ namespace MobileSiteEditor
                 // expected to be "page|date".
                 StreamReader wadjafilereader = new StreamReader(@"history.txt");
                 string TeldevoContent = wadjafilereader.ReadToEnd();
-                this.tempArr = TeldevoContent.Split('\n');
+                this.historyLines = TeldevoContent.Split('\n');
 
                 // Starts collapsed, showing only the link and the thin panel.
                 this.Height = linkLabel1.Height + panel1.Height;
@@ -124,7 +124,7 @@ namespace MobileSiteEditor
             if (!expanded)
             {
 
-                bool dell = false;
+                bool afterEmptyName = false;
                 int k = 0;
 
 
@@ -132,12 +132,12 @@ namespace MobileSiteEditor
                 {
                     // A bad line (no '|' or a date that won't parse) is skipped, so the entries
                     // after it are still listed.
-                    for (int i = 0; i < this.tempArr.Length; i++)
+                    for (int i = 0; i < this.historyLines.Length; i++)
                     {
-                        string[] temparr = this.tempArr[i].Split('|');
+                        string[] fields = this.historyLines[i].Split('|');
 
                         DateTime dt;
-                        if (temparr.Length < 2 || !DateTime.TryParse(temparr[1], out dt))
+                        if (fields.Length < 2 || !DateTime.TryParse(fields[1], out dt))
                             continue;
 
                          // Only the date parts are compared, so both ends of the range are
@@ -145,11 +145,11 @@ namespace MobileSiteEditor
                          if (dt.Date >= stdt.Date && dt.Date <= enddt.Date)
                         {
                            {
-                             // An empty page name adds no link, but it sets dell, which the next
-                             // link then uses.
-                             if (temparr[0].Length == 0)
+                             // An empty page name adds no link, but it sets afterEmptyName, which
+                             // the next link then uses.
+                             if (fields[0].Length == 0)
                             {
-                                dell = true;
+                                afterEmptyName = true;
                             }
                             else
                             {
@@ -157,7 +157,7 @@ namespace MobileSiteEditor
                             LinkLabel ll = new LinkLabel();
                             ll.Height = 19;
                             ll.LinkClicked += new LinkLabelLinkClickedEventHandler(lb_LinkClicked);
-                            ll.Text = temparr[0].ToString();
+                            ll.Text = fields[0];
                             ll.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
                             // Links are placed 18 px apart while the panel grows 19 px per link.
                             // For example, with three links the tops are 0, 18 and 36 and the
@@ -165,14 +165,14 @@ namespace MobileSiteEditor
                             ll.Top = 18 * k;
                             // A link right after an empty-named entry does not advance k or grow
                             // the panel, so the next link is placed at the same Top.
-                            if (!dell)
+                            if (!afterEmptyName)
                             {
                                 k++;
                                 this.panel1.Height += 19;
                             }
                             ll.Left = 0;
                             ll.Width = 500;
-                            toolTip1.SetToolTip(ll, temparr[0]);
+                            toolTip1.SetToolTip(ll, fields[0]);
 
 
                             this.panel1.Controls.Add(ll);
@@ -180,7 +180,7 @@ namespace MobileSiteEditor
                             // lay out the nodes again.
                             this.Height = panel1.Height + 20 ;
 
-                            dell = false;
+                            afterEmptyName = false;
                             }
                         }
                         }
