@@ -11,7 +11,7 @@ using System.Net;
 namespace MobileSiteEditor
 {
 	/// <summary>
-	/// Summary description for BusyUploading.
+	/// The dialog that uploads a page or the whole site over FTP and shows the progress.
 	/// </summary>
 	public class Ftp : System.Windows.Forms.Form
 	{
@@ -154,7 +154,7 @@ namespace MobileSiteEditor
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "BusyUploading";
-			this.Load += new System.EventHandler(this.BusyUploading_Load);
+			this.Load += new System.EventHandler(this.Ftp_Load);
 			this.ResumeLayout(false);
 		}
 		#endregion
@@ -223,10 +223,10 @@ namespace MobileSiteEditor
 		/// The upload starts from the timer, not here, so the dialog is on screen before the
 		/// transfer blocks the UI thread.
 		/// </summary>
-		private void BusyUploading_Load(object sender, EventArgs e)
+		private void Ftp_Load(object sender, EventArgs e)
 		{
 			timer.Enabled = true;
-		}//BusyUploading_Load
+		}//Ftp_Load
 
         /// <summary>
         /// Used when connecting by host name; timer_Tick picks m_host or m_ip from Global.isIP, so
@@ -260,9 +260,6 @@ namespace MobileSiteEditor
 		/// </summary>
 		public bool uploadProject(FTPClient ftp, string prjDir)
 		{
-            DirectoryInfo di = new DirectoryInfo(prjDir);
-            di.Refresh();
-        
 			try
 			{
 				string name;
@@ -361,9 +358,6 @@ namespace MobileSiteEditor
 		/// </summary>
 		public bool uploadFile(FTPClient ftp, string srcFile)
 		{
-            FileInfo file = new FileInfo(srcFile);
-            file.Refresh();
-
 			string prjDir = ctrlFileManager.ProjectPath;
 			// srcFile must lie under the project folder's parent, since the project path's last
 			// backslash is used as the cut point.
@@ -455,12 +449,12 @@ namespace MobileSiteEditor
         public  void GetRemoteDirSize(string dir, FTPClient ftp)
         {
             FTPFile[] remoteFileList = ftp.DirDetails(Path.DirectorySeparatorChar + "www" + Path.DirectorySeparatorChar + dir);
-            foreach (FTPFile name in remoteFileList)
+            foreach (FTPFile remoteFile in remoteFileList)
             {
-                if (name.Dir)
-                    GetRemoteDirSize(Path.DirectorySeparatorChar + dir + Path.DirectorySeparatorChar + name.Name, ftp);
+                if (remoteFile.Dir)
+                    GetRemoteDirSize(Path.DirectorySeparatorChar + dir + Path.DirectorySeparatorChar + remoteFile.Name, ftp);
                 else
-                    RemoteDirSize = RemoteDirSize + name.Size;
+                    RemoteDirSize = RemoteDirSize + remoteFile.Size;
             }
         }
 
@@ -638,8 +632,7 @@ namespace MobileSiteEditor
 		// Replaces the first folder of a relative path
 		private string Replace(string old, string with)
 		{
-			string url = old;
-			string[] parts = url.Split(new char[] {Path.DirectorySeparatorChar});
+			string[] parts = old.Split(new char[] {Path.DirectorySeparatorChar});
 			parts[1] = with;
 			string path = "";
 			for(int i=0; i<parts.Length ;i++)
@@ -659,16 +652,15 @@ namespace MobileSiteEditor
 			string remoteDir = srcDir.Remove(0, prjDir.Substring(0, prjDir.LastIndexOf(Path.DirectorySeparatorChar)).Length); 
 			if (Global.serverPath != "")
 				remoteDir = Replace(remoteDir, Global.serverPath);
-			string dir = remoteDir;
-			string[] week = dir.Split(new char[]{Path.DirectorySeparatorChar});
-			for(int i = 0; i< week.Length ; i++)
-			{if (week[i] != "")
+			string[] parts = remoteDir.Split(new char[]{Path.DirectorySeparatorChar});
+			for(int i = 0; i< parts.Length ; i++)
+			{if (parts[i] != "")
 			{
 			 try{	
 				 // MkDir failure is ignored so existing folders are reused, but ChDir failure
 				 // propagates.
-				 ftp.MkDir(week[i]);}catch{}
-               ftp.ChDir(week[i]);
+				 ftp.MkDir(parts[i]);}catch{}
+               ftp.ChDir(parts[i]);
 				 }
 			    }
 			return true;
