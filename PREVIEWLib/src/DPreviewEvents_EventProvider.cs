@@ -64,7 +64,7 @@ namespace PREVIEWLib
                 // Count is read before RemoveAt, so a count of 1 means the helper being removed
                 // was the last. The loop breaks right after a removal, so the stale count never
                 // indexes past the shrunken list.
-                int count = m_aEventSinkHelpers.Count; ;
+                int count = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++)
                 {
                     DPreviewEvents_SinkHelper sinkHelper = (DPreviewEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -114,7 +114,7 @@ namespace PREVIEWLib
         {
             lock (this)
             {
-                int count = m_aEventSinkHelpers.Count; ;
+                int count = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++)
                 {
                     DPreviewEvents_SinkHelper sinkHelper = (DPreviewEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -157,7 +157,7 @@ namespace PREVIEWLib
         {
             lock (this)
             {
-                int count = m_aEventSinkHelpers.Count; ;
+                int count = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++)
                 {
                     DPreviewEvents_SinkHelper sinkHelper = (DPreviewEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -200,7 +200,7 @@ namespace PREVIEWLib
         {
             lock (this)
             {
-                int count = m_aEventSinkHelpers.Count; ;
+                int count = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++)
                 {
                     DPreviewEvents_SinkHelper sinkHelper = (DPreviewEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -243,7 +243,7 @@ namespace PREVIEWLib
         {
             lock (this)
             {
-                int count = m_aEventSinkHelpers.Count; ;
+                int count = m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++)
                 {
                     DPreviewEvents_SinkHelper sinkHelper = (DPreviewEvents_SinkHelper)m_aEventSinkHelpers[i];

@@ -6,7 +6,7 @@ namespace spellcheckvb
     {
         const string cstRelativeDictPath = "dict-large.txt";
 
-        object strDictArray;
+        string[] strDictArray;
 
         public spellcheck()
         {
@@ -63,7 +63,7 @@ namespace spellcheckvb
             {
                 blnSpellCheck = false;
                 // Throws if LoadDictArray has not been called, because the field is still null.
-                string[] dict = (string[])strDictArray;
+                string[] dict = strDictArray;
                 lngLeft = Microsoft.VisualBasic.Information.LBound(dict, 1);
                 lngRight = Microsoft.VisualBasic.Information.UBound(dict, 1);
                 while (lngLeft <= lngRight)
@@ -192,7 +192,7 @@ namespace spellcheckvb
             string strInsert = null;
             string[] arrInsert;
             int intLoop;
-            string[] dict = (string[])strDictArray;
+            string[] dict = strDictArray;
 
             var strSoundex = Soundex(strWord);
             lngLeft = 0;
