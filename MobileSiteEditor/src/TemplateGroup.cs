@@ -143,7 +143,7 @@ namespace MobileSiteEditor
                 // An empty folder leaves the height unchanged. Otherwise the group ends 5 pixels
                 // below the last thumbnail.
                 if (templates.Length > 0)
-                    this.Height = templates[templates.Length - 1].Bottom + 5;
+                    this.Height = templates[templates.Length - 1].Bottom + VERT_SPACING;
                 this.Refresh();
             }
             catch (Exception exc)
